@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class ControlsFullScreenCheckbox : MonoBehaviour {
+
+	public UICheckbox checkBox;
+
+	void Start () {
+		checkBox.isChecked = Screen.fullScreen;
+	}
+}

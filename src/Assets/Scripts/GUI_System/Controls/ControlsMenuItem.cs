@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class ControlsMenuItem : MonoBehaviour {
+	
+	public UILabel actionLabel;
+
+	void Start () {
+		
+	}
+}

@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public abstract class GUI_ButtonInterface : MonoBehaviour{
+
+	public abstract void OnClick();
+
+}
