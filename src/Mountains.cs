@@ -22,6 +22,7 @@ public class Mountains : Level {
 	
 	
 		FadeIn();
+		CheckGameOver();
 		
 		if(isFinished) 
 			return;

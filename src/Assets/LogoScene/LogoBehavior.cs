@@ -90,7 +90,7 @@ public class LogoBehavior : MonoBehaviour {
         bouncePercentage += 2f * Time.deltaTime;
         iTween.PutOnPath ( gameObject, bouncePath, bouncePercentage );
 
-        transform.rotation = LorraLix.GetRandomRotation();
+        transform.rotation = WillUtils.GetRandomRotation();
 
         if ( nextBounceSound < Time.time ) {
             audio.PlayOneShot ( bounceSound, 0.25f * fxVolume);

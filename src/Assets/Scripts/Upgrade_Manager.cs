@@ -63,6 +63,36 @@ public class Upgrade_Manager : MonoBehaviour
 			case 10:
 				SetLevelTen();
 				break;
+			case 11:
+				SetLevelEleven();
+				break;
+			case 12:
+				SetLevelTwelve();
+				break;
+			case 13:
+				SetLevelThirteen();
+				break;
+			case 14:
+				SetLevelFourteen();
+				break;
+			case 15:
+				SetLevelFifteen();
+				break;
+			case 16:
+				SetLevelSixteen();
+				break;
+			case 17:
+				SetLevelSeventeen();
+				break;
+			case 18:
+				SetLevelEighteen();
+				break;
+			case 19:
+				SetLevelNineteen();
+				break;
+			case 20:
+				SetLevelTwenty();
+				break;
 		}
 		
 	}

@@ -26,6 +26,8 @@ public class Game_Manager : MonoBehaviour {
 	
 	void Start () {
 		playerShip = GameObject.FindGameObjectWithTag("PlayerShip");
+		playerShip.GetComponent<Player_Movement>().EnableMovement(true);
+		playerShip.GetComponent<Player_Firing>().EnableFiring(true);
 		scoreManager = gameObject.GetComponent<ScoreManager>();
 		fxVolume = PlayerPrefs.GetFloat("FxVolume");
 		SetVolumes();

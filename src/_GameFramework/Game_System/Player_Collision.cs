@@ -54,7 +54,7 @@ public class Player_Collision : MonoBehaviour {
 
         if(isDestroyed) { return; }
 
-        if ( LorraLix.GetParentTransform( thisCollider.gameObject.transform ).tag == "EnemyShip" || thisCollider.gameObject.tag == "EnemyShip"){
+        if ( WillUtils.GetParentTransform( thisCollider.gameObject.transform ).tag == "EnemyShip" || thisCollider.gameObject.tag == "EnemyShip"){
             destroyProcess();
         }
 
@@ -97,7 +97,7 @@ public class Player_Collision : MonoBehaviour {
         newParticleSystem.particleEmitter.enabled = true;
         audio.PlayOneShot(initialExplosion, 0.35f);
 
-        Ray ray = LorraLix.DrawRayFromTransform( thisTransform, Vector3.forward );
+        Ray ray = WillUtils.DrawRayFromTransform( thisTransform, Vector3.forward );
         Vector3 tempVector = ray.GetPoint( 15f );
         Vector3 endPosition = new Vector3 ( tempVector.x, tempVector.y - 15f, tempVector.z );
         iTween.MoveTo ( thisTransform.gameObject, endPosition, 2f );

@@ -154,7 +154,7 @@ public class Player_Firing : MonoBehaviour {
 
     Vector3 GetProjectileOrigin(Vector3 targetVector) {
         Vector3 tempVector = new Vector3( targetVector.x, playerTransform.position.y, targetVector.z );
-        Ray fireRay = LorraLix.DrawNormalizedRay(playerTransform.position, tempVector);
+        Ray fireRay = WillUtils.DrawNormalizedRay(playerTransform.position, tempVector);
         Vector3 newFireVector = fireRay.GetPoint(1.5f);       
 
 

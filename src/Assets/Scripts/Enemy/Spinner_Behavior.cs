@@ -76,7 +76,7 @@ public class Spinner_Behavior : Enemy_Behavior{
 		float distanceToPursuit = Vector3.Distance(thisTransform.position, pursuitVector);
 		
 		if(pursuitVector == Vector3.zero || distanceToPursuit < 1.0f){
-			Ray enemyRay = LorraLix.DrawNormalizedRay(thisTransform, playerShipTransform);
+			Ray enemyRay = WillUtils.DrawNormalizedRay(thisTransform, playerShipTransform);
 			float distanceToPlayer = Vector3.Distance(thisTransform.position, playerShipTransform.position);
 			pursuitVector = enemyRay.GetPoint(distanceToPlayer+targetingLeadDistance);
 		}
@@ -100,7 +100,7 @@ public class Spinner_Behavior : Enemy_Behavior{
 	
 	public override void RushPlayer(){
 		SpawnProcess();
-		Vector3 spawnPosition = LorraLix.GetNewPositionNearPlayer(playerShipTransform, 30f, 50f);
+		Vector3 spawnPosition = WillUtils.GetNewPositionNearPlayer(playerShipTransform, 30f, 50f);
 		thisTransform.position = spawnPosition;
 	}
 }

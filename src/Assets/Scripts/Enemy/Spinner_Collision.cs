@@ -5,7 +5,7 @@ public class Spinner_Collision : Enemy_Collision {
 	private Spinner_Behavior spinnerBehavior;
 	
 	void Start(){
-		spinnerBehavior = LorraLix.GetParentTransform(transform).gameObject.GetComponent<Spinner_Behavior>();
+		spinnerBehavior = WillUtils.GetParentTransform(transform).gameObject.GetComponent<Spinner_Behavior>();
 		scoreValue = 50;
 		SetupHitPoints(1);
 	}
@@ -28,6 +28,6 @@ public class Spinner_Collision : Enemy_Collision {
 		spinnerDebris.transform.rotation = debrisOrientation;
 		ResetVariables();
 		spinnerBehavior.ResetSpeed();
-		LorraLix.GetParentTransform(transform).gameObject.SetActive(false);
+		WillUtils.GetParentTransform(transform).gameObject.SetActive(false);
 	}	
 }

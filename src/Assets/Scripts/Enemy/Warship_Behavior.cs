@@ -112,7 +112,7 @@ public class Warship_Behavior : Enemy_Behavior {
 	
 	public override void RushPlayer(){
 		SpawnProcess();
-		var spawnPosition = LorraLix.GetNewPositionNearPlayer(playerShip.transform, 40f, 50f);
+		var spawnPosition = WillUtils.GetNewPositionNearPlayer(playerShip.transform, 40f, 50f);
 		thisTransform.position = spawnPosition;
 	}
 }

@@ -29,7 +29,7 @@ public class Warship_Collision : Enemy_Collision {
 		warshipDebris.transform.rotation = debrisOrientation;
 		ResetVariables();
 		ResetCameraHeight();
-		LorraLix.GetParentTransform(gameObject.transform).gameObject.SetActive(false);
+		WillUtils.GetParentTransform(gameObject.transform).gameObject.SetActive(false);
 	}
 	
 	private void ResetCameraHeight(){

@@ -123,7 +123,7 @@ public class GUI_MenuController : MonoBehaviour {
 	}
 	
 	private void SetInitialButton(){	
-		if(IsOutsideButtonSelected() && LorraLix.IsGamepadPresent()){
+		if(IsOutsideButtonSelected() && WillUtils.IsGamepadPresent()){
 			UICamera.selectedObject = buttonArray[0].gameObject;
 			selectedIndex = 0;
 		}

@@ -8,7 +8,7 @@ public class ControlsFxSlider : MonoBehaviour {
 	private bool isUpdatingVolume;
 	
 	void Awake(){
-		fxSlider = LorraLix.GetParentTransform(transform).GetComponentInChildren<UISlider>();
+		fxSlider = WillUtils.GetParentTransform(transform).GetComponentInChildren<UISlider>();
 	}
 	
 	void Start () {

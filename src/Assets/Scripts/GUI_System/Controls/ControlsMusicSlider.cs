@@ -9,7 +9,7 @@ public class ControlsMusicSlider : MonoBehaviour {
 	private bool isUpdatingVolume;
 	
 	void Awake(){
-		musicSlider = LorraLix.GetParentTransform(transform).GetComponentInChildren<UISlider>();
+		musicSlider = WillUtils.GetParentTransform(transform).GetComponentInChildren<UISlider>();
 		musicPlayer = GameObject.FindGameObjectWithTag("MusicPlayer").GetComponent<Music_Player>();
 	}
 

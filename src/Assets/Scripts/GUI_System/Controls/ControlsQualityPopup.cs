@@ -6,7 +6,7 @@ public class ControlsQualityPopup : MonoBehaviour {
 	private string[] qualityLevels = new string[]{"Low", "Low-Med", "Medium", "Med-High", "High"};		
 	
 	void Awake () {
-		popupList = LorraLix.GetParentTransform(transform).GetComponentInChildren<UIPopupList>();
+		popupList = WillUtils.GetParentTransform(transform).GetComponentInChildren<UIPopupList>();
 		PopulateList();
 		SetInitialSelection();
 	}

@@ -8,7 +8,7 @@ public class ControlsResolutionPopup : MonoBehaviour {
 	private string textBridge = " x ";
 	
 	void Awake () {
-		popupList = LorraLix.GetParentTransform(transform).GetComponentInChildren<UIPopupList>();
+		popupList = WillUtils.GetParentTransform(transform).GetComponentInChildren<UIPopupList>();
 		PopulateList();
 		SetInitialSelection();
 	}

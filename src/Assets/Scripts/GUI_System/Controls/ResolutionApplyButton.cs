@@ -6,8 +6,8 @@ public class ResolutionApplyButton : GUI_ButtonInterface {
 	private ControlsResolutionPopup resolutionControls;
 	
 	void Start () {
-		popupList = LorraLix.GetParentTransform(transform).GetComponentInChildren<UIPopupList>();
-		resolutionControls = LorraLix.GetParentTransform(transform).GetComponentInChildren<ControlsResolutionPopup>();
+		popupList = WillUtils.GetParentTransform(transform).GetComponentInChildren<UIPopupList>();
+		resolutionControls = WillUtils.GetParentTransform(transform).GetComponentInChildren<ControlsResolutionPopup>();
 	}
 	
 	public override void OnClick(){

@@ -1,0 +1,17 @@
+// Builds the EndScreen scene: EndBehavior with its music and the silence it hands the music player.
+using UnityEngine;
+
+public static class EndScene {
+
+	public static void Build() {
+		GameObject camera = Art.Obj("Main Camera", null, "MainCamera");
+		camera.AddComponent<Camera>();
+		camera.transform.position = new Vector3(0f, 0f, -10f);
+
+		GameObject end = Art.Visual("TheEnd");
+		Art.Audio(end);
+		EndBehavior behavior = end.AddComponent<EndBehavior>();
+		behavior.thisMusic = Art.Clip("EndMusic", 30f);
+		behavior.silence = new AudioClip[] { Art.Clip("Silence", 60f) };
+	}
+}

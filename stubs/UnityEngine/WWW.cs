@@ -1,0 +1,54 @@
+// Stands in for the Unity engine: WWW, an HTTP GET in the background (HttpClient follows the machine's proxy settings).
+using System;
+using System.Net.Http;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+    public sealed class WWW : IDisposable
+    {
+        static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
+        readonly Task<string> request;
+        readonly string urlValue;
+
+        public WWW(string url)
+        {
+            urlValue = url;
+            request = Fetch(url);
+        }
+
+        static async Task<string> Fetch(string url)
+        {
+            using (HttpResponseMessage response = await client.GetAsync(url).ConfigureAwait(false))
+            {
+                string body = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
+                if (!response.IsSuccessStatusCode)
+                    throw new HttpRequestException((int)response.StatusCode + " " + response.ReasonPhrase);
+                return body;
+            }
+        }
+
+        public string url { get { return urlValue; } }
+        public bool isDone { get { return request.IsCompleted; } }
+        public float progress { get { return isDone ? 1f : 0f; } }
+
+        public string text
+        {
+            get { return request.IsCompleted && request.Status == TaskStatus.RanToCompletion ? request.Result : ""; }
+        }
+
+        public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
+
+        public string error
+        {
+            get
+            {
+                if (!request.IsCompleted || request.Status == TaskStatus.RanToCompletion) return null;
+                Exception e = request.Exception != null ? request.Exception.GetBaseException() : null;
+                return e != null ? e.Message : "Request cancelled";
+            }
+        }
+
+        public void Dispose() { }
+    }
+}

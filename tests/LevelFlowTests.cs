@@ -1,0 +1,126 @@
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// The levels' course: waves, the level finished, Survival, pausing, the game over and its buttons, the rush.
+public class LevelFlowTests : LevelTest {
+
+	[Theory]
+	[InlineData("City")]
+	[InlineData("Mountains")]
+	[InlineData("Ocean")]
+	[InlineData("Survival")]
+	public void WavesAdvanceAndShowTheirNumber(string level) {
+		Load(level);
+		Attributes.SetInvincible(true);
+		Run(21f);
+		Assert.True(Level.currentWave >= 1);
+		Assert.Equal("WAVE " + Level.currentWave, Text("WaveNotification"));
+	}
+
+	[Theory]
+	[InlineData("City", "Scene3")]
+	[InlineData("Mountains", "Scene5")]
+	[InlineData("Ocean", "Scene7")]
+	public void FinalWaveClearedFinishesTheLevelAndContinueLoadsTheNextCutscene(string level, string next) {
+		Load(level);
+		Level.currentWave = 9;
+		Attributes.SetInvincible(true);
+		Hold("RightArrow", 1f);
+		Run(4f);
+		Assert.True(Level.currentWave >= 10);
+		Assert.False(Manager.IsLevelFinished());
+		foreach (Enemy_Spawner spawner in Spawners()) spawner.DestroyAllEnemies();
+		Run(0.5f);
+		Assert.True(Manager.IsLevelFinished());
+		Assert.True(Find("LevelFinishedPanel").activeSelf);
+		Assert.Equal(3, Manager.GetShotsFired());
+		Assert.Equal("3", Text("LevelShotsFiredLabel"));
+		Assert.Equal(Manager.getScore().ToString("n0"), Text("LevelScoreLabel"));
+		Assert.Equal(Manager.GetTotalKills().ToString(), Text("LevelShipsDestroyedLabel"));
+		Assert.EndsWith("%", Text("LevelHitPercentageLabel"));
+		Assert.Contains(Text("LevelRatingLabel"), new[] { "A", "B", "C", "D", "E" });
+		Find("ContinueButton").SendMessage("OnClick");
+		Assert.Equal(new[] { next }, loads);
+	}
+
+	[Fact]
+	public void SurvivalSetsLevelThreeAndShowsTheHiScore() {
+		string prefs = Path.GetTempFileName();
+		File.WriteAllText(prefs, "i\tHighScore0\t12500\n");
+		string[] lines = Play.Run("Survival", "--seconds", "1", "--prefs", prefs);
+		File.Delete(prefs);
+		Assert.Equal(3, Manager.GetCurrentLevelNumber());
+		Assert.Contains("1.00 text HiScoreLabel: 12,500", lines);
+		Assert.Contains("1.00 text WaveNotification: WAVE 0", lines);
+		Assert.False(Play.Has(lines, "HiScorePanel hidden"));
+		Assert.True(Play.Has(Play.Run("City", "--seconds", "1"), "panel HiScorePanel hidden"));
+	}
+
+	[Fact]
+	public void PausingStopsTheGameTimeAndTheMenuResumesIt() {
+		string[] lines = Play.Run("City", "--seconds", "3", "press:Return@1", "click:ResumeButton@2", "press:Return@2.5", "press:S@2.7", "press:Space@2.9");
+		Assert.Equal(new[] { "1.03 panel PausePanel shown", "2.03 panel PausePanel hidden", "2.53 panel PausePanel shown", "2.93 panel PausePanel hidden" },
+			lines.Where(l => l.Contains("PausePanel")));
+		Assert.InRange(Clock.GetTime(), 1.5f, 1.7f);
+	}
+
+	[Fact]
+	public void ShipRammedByAMineFallsExplodesAndEndsTheGameAndRetryReloadsTheLevel() {
+		string[] lines = Play.Run("City", "--seconds", "20", "--watch", "PlayerShip", "click:RetryButton@19");
+		Assert.Contains(lines, l => l.Contains("watch PlayerShip: active") && float.Parse(l.Split('(', ',')[2]) < 5f);
+		Assert.True(Play.Has(lines, "watch PlayerShip: none"));
+		Assert.True(Play.Has(lines, "panel GameOverPanel shown"));
+		Assert.True(Play.Has(lines, "text GameOverShotsFiredLabel: 0"));
+		Assert.True(Play.Has(lines, "19.00 LoadLevel City"));
+		Assert.Equal(2, lines.Count(l => l.EndsWith("scene City loaded")));
+	}
+
+	[Theory]
+	[InlineData("GameOverMainMenuButton", 19, "LoadLevel TitleScreen")]
+	[InlineData("GameOverExitButton", 19, "Quit")]
+	[InlineData("PauseMainMenuButton", 2, "LoadLevel TitleScreen")]
+	[InlineData("PauseExitButton", 2, "Quit")]
+	public void GameOverAndPauseMenuButtons(string button, int at, string result) {
+		string[] lines = Play.Run("City", "--seconds", (at + 1).ToString(), "press:Return@" + (at - 1), "click:" + button + "@" + at);
+		Assert.True(Play.Has(lines, at + ".00 " + result));
+	}
+
+	[Fact]
+	public void HighScoreAsksForInitialsBeforeTheGameOverPanel() {
+		Load("City");
+		Run(0.1f);
+		Manager.score = 5000;
+		Shoot(Pools.GetShooterProjectilePool(), 0f, 6f);
+		Run(5f);
+		Assert.True(Manager.IsGameOver());
+		Assert.True(Find("InitialsEntryPanel").activeSelf);
+		Assert.False(Find("GameOverPanel").activeSelf);
+		foreach (char c in "ab\bcde") { Engine.Type(c); Engine.Step(Frame); }
+		Assert.Equal("ACD", Text("InitialsLabel"));
+		Assert.Equal("5,000", Text("InitialsScoreLabel"));
+		Find("SubmitInitialsButton").SendMessage("OnClick");
+		Run(0.1f);
+		Assert.False(Find("InitialsEntryPanel").activeSelf);
+		Assert.True(Find("GameOverPanel").activeSelf);
+		Assert.Equal(5000, PlayerPrefs.GetInt("HighScore0"));
+		Assert.Equal("ACD", PlayerPrefs.GetString("HighScoreInitials0"));
+	}
+
+	[Fact]
+	public void EnemiesAreRushedNearAnIdlePlayer() {
+		Load("City");
+		for (int i = 0; i < 140; i++) {
+			Engine.Step(Frame);
+			foreach (GameObject mine in Spawner("mineSpawner").GetAciveEnemies()) {
+				mine.GetComponent<Mine_Behavior>().ResetSpeed();
+				mine.transform.position = Ship.transform.position + (mine.transform.position - Ship.transform.position).normalized * 80f;
+			}
+		}
+		Assert.False(Level.IsRush());
+		Run(1f);
+		Assert.True(Level.IsRush());
+		Assert.Equal(15, Spawner("mineSpawner").GetAciveEnemies().Count(mine => Distance(mine) <= 50f));
+	}
+}
