@@ -4,10 +4,9 @@ using UnityEngine;
 public static class ControlsScene {
 
 	public static void Build() {
-		GameObject camera = Art.Obj("Main Camera", null, "MainCamera");
-		camera.transform.position = new Vector3(0f, 0f, -10f);
+		GameObject camera = Art.Camera();
 		Controls_Screen screen = camera.AddComponent<Controls_Screen>();
-		screen.thisCamera = camera.AddComponent<Camera>();
+		screen.thisCamera = camera.GetComponent<Camera>();
 		screen.gamePadTransform = Art.Obj("GamePadView").transform;
 		screen.gamePadTransform.position = new Vector3(20f, 0f, -10f);
 		screen.keyboardTransform = Art.Obj("KeyboardView").transform;

@@ -5,9 +5,7 @@ public static class CrawlerScene {
 
 	public static void Build() {
 		Art.Obj("InputManager").AddComponent<InputManager>();
-		GameObject camera = Art.Obj("Main Camera", null, "MainCamera");
-		camera.AddComponent<Camera>();
-		camera.transform.position = new Vector3(0f, 0f, -10f);
+		GameObject camera = Art.Camera();
 
 		GameObject crawl = Art.Visual("Crawl");
 		Crawler_Behavior behavior = crawl.AddComponent<Crawler_Behavior>();

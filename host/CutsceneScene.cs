@@ -1,21 +1,17 @@
 // Builds the cutscenes Scene1 ... Scene7: the scene's Cutscene script with its two text fields, character images
-// (three in Scene7), background, fade plane, music and click sound; Scene5's wig points, Scene7's spin point; InputManager.
+// (three in Scene7), fade plane, music and click sound; Scene5's wig points, Scene7's spin point; InputManager.
 using UnityEngine;
 
 public static class CutsceneScene {
 
 	public static void Build(int n) {
 		Art.Obj("InputManager").AddComponent<InputManager>();
-		GameObject camera = Art.Obj("Main Camera", null, "MainCamera");
-		camera.AddComponent<Camera>();
-		camera.transform.position = new Vector3(0f, 0f, -10f);
+		GameObject camera = Art.Camera();
 
 		GameObject director = Art.Obj("Scene" + n);
 		Art.Audio(director);
 		Cutscene scene = Add(director, n);
 		scene.textFields = new GameObject[] { Text("TextLeft", -4f), Text("TextRight", 4f) };
-		scene.backgrounds = new GameObject[] { Art.Visual("Background") };
-		scene.backgrounds[0].transform.position = new Vector3(0f, 0f, 10f);
 		scene.characterImages = new GameObject[n == 7 ? 3 : 2];
 		for (int i = 0; i < scene.characterImages.Length; i++) {
 			scene.characterImages[i] = Art.Visual("Character" + (i + 1));

@@ -4,9 +4,7 @@ using UnityEngine;
 public static class EndScene {
 
 	public static void Build() {
-		GameObject camera = Art.Obj("Main Camera", null, "MainCamera");
-		camera.AddComponent<Camera>();
-		camera.transform.position = new Vector3(0f, 0f, -10f);
+		GameObject camera = Art.Camera();
 
 		GameObject end = Art.Visual("TheEnd");
 		Art.Audio(end);

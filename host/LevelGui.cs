@@ -24,7 +24,6 @@ public static class LevelGui {
 		Art.Obj("GUICamera", gui).AddComponent<Camera>();
 		guiManager.scoreLabel = Label("ScoreLabel", gui);
 		guiManager.upgradeSlider = Art.Obj("UpgradeSlider", gui).AddComponent<UISlider>();
-		guiManager.upgradeSlider.sliderValue = 0f;
 
 		GameObject hiScore = Panel("HiScorePanel", gui, true);
 		guiManager.hiScorePanel = hiScore.GetComponent<UIPanel>();

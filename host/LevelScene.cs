@@ -75,7 +75,7 @@ public static class LevelScene {
 		GameObject wave = Text("WaveNotification", levelObject).gameObject;
 		script.thisWaveNotification = wave.AddComponent<WaveNotification>();
 		wave.SetActive(false);
-		script.thisContinuityManager = Art.Obj("ContinuityManager", levelObject).AddComponent<ContinuityManager>();
+		Art.Obj("ContinuityManager", levelObject).AddComponent<ContinuityManager>();
 	}
 
 	// An enemy spawner with the pool of its enemy kind, the pooled enemies kept unparented.

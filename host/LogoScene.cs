@@ -5,9 +5,7 @@ using UnityEngine;
 public static class LogoScene {
 
 	public static void Build() {
-		GameObject camera = Art.Obj("Main Camera", null, "MainCamera");
-		camera.AddComponent<Camera>();
-		camera.transform.position = new Vector3(0f, 0f, -10f);
+		GameObject camera = Art.Camera();
 
 		GameObject logo = Art.Obj("Logo");
 		Art.Audio(logo);
@@ -20,7 +18,6 @@ public static class LogoScene {
 		behavior.c64Screen = Hidden("C64Screen");
 		behavior.blackScreen = Hidden("BlackScreen");
 		behavior.zoomInSound = Art.Clip("ZoomIn", 2.5f);
-		behavior.snapSound = Art.Clip("Snap", 0.3f);
 		behavior.bounceSound = Art.Clip("Bounce", 0.2f);
 		behavior.dragSound = Art.Clip("Drag", 2f);
 

@@ -88,6 +88,7 @@ public static class Program {
 				foreach (string input in released) Engine.Release(input);
 				released.Clear();
 				for (; next < actions.Count && actions[next].Key <= Time.time + step / 2; next++) actions[next].Value();
+				if (quit) break;
 				if (typed.Count > 0) Engine.Type(typed.Dequeue());
 				Engine.Step(step);
 				CheckPanels();

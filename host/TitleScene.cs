@@ -13,8 +13,7 @@ public static class TitleScene {
 
 	public static void Build() {
 		GameObject music = Art.Obj("MusicPlayer", null, "MusicPlayer");
-		AudioSource musicSource = Art.Audio(music, Art.Clip("TitleTheme", 120f));
-		musicSource.loop = true;
+		Art.Audio(music, Art.Clip("TitleTheme", 120f));
 		music.AddComponent<Music_Player>();
 		Art.Obj("InputManager").AddComponent<InputManager>();
 
@@ -62,9 +61,7 @@ public static class TitleScene {
 		foreach (string input in inputs) {
 			string name = input.Replace(" ", "");
 			GameObject row = Art.Obj(name + "Row", controls);
-			GameObject label = Art.Obj(name + "Label", row);
-			label.AddComponent<UILabel>().text = input;
-			row.AddComponent<ControlsMenuItem>().actionLabel = label.GetComponent<UILabel>();
+			row.AddComponent<ControlsMenuItem>();
 			for (int slot = 1; slot <= 2; slot++) {
 				GameObject button = Button(row, name + slot);
 				Art.Obj(name + slot + "Label", button).AddComponent<UILabel>();

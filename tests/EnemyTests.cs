@@ -16,6 +16,7 @@ public class EnemyTests : LevelTest {
 		Hold("RightArrow", 1f);
 		Run(0.1f);
 		Assert.False(saucer.activeSelf);
+		Assert.Equal(3, saucer.GetComponent<Saucer_Collision>().GetHitPoints());
 		Assert.Equal(1500, Manager.getScore());
 		Assert.Equal(1, Manager.GetTotalKills());
 		Assert.Equal(2, Pools.GetSaucerDebrisPool().GetAllActiveObjects().Length);

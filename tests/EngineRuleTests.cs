@@ -66,47 +66,4 @@ public class EngineRuleTests {
 		handedOut[1].SetActive(false);
 		Assert.Same(handedOut[1], pool.requestObject());
 	}
-
-	[Fact]
-	public void EnemyTakesItsHitPointsThenScoresAndBreaksUp(){
-		Engine.Reset();
-		Game_Manager gameManager = Rig.GameManager();
-		gameManager.levelBounds = Rig.Bounds(new Vector3(-10, 0, 10), new Vector3(10, 0, 10), new Vector3(10, 0, -10), new Vector3(-10, 0, -10));
-		GameObject masterPool = new GameObject("MasterObjectPool");
-		masterPool.tag = "MasterObjectPool";
-		Generic_Pool debrisPool = new GameObject("SaucerDebrisPool").AddComponent<Generic_Pool>();
-		debrisPool.pooledObject = Engine.Prefab(() => new GameObject("SaucerDebris"));
-		debrisPool.poolSize = 4;
-		masterPool.AddComponent<Master_Object_Pool>().saucerDebrisPool = debrisPool;
-
-		GameObject saucer = new GameObject("Saucer");
-		saucer.transform.position = new Vector3(50, 0, 0);
-		saucer.AddComponent<Saucer_Difficulty>();
-		GameObject hull = new GameObject("Hull");
-		hull.transform.parent = saucer.transform;
-		hull.transform.localPosition = Vector3.zero;
-		hull.AddComponent<BoxCollider>();
-		Saucer_Collision collision = hull.AddComponent<Saucer_Collision>();
-		Engine.Step(1f / 30);
-
-		for(int hit = 1; hit <= 3; hit++){
-			GameObject shot = new GameObject("Shot");
-			shot.tag = "PlayerProjectile";
-			shot.transform.position = saucer.transform.position;
-			shot.AddComponent<BoxCollider>().isTrigger = true;
-			Engine.Step(1f / 30);
-			shot.SetActive(false);
-			if(hit < 3){
-				Assert.Equal(3 - hit, collision.GetHitPoints());
-				Assert.Equal(0, gameManager.getScore());
-			}
-		}
-		Engine.Step(1f / 30);
-
-		Assert.Equal(1500, gameManager.getScore());
-		Assert.Equal(1, gameManager.GetTotalKills());
-		Assert.False(saucer.activeSelf);
-		Assert.Equal(2, debrisPool.GetAllActiveObjects().Length);
-		Assert.Equal(3, collision.GetHitPoints());
-	}
 }

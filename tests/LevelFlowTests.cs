@@ -59,32 +59,38 @@ public class LevelFlowTests : LevelTest {
 	}
 
 	[Fact]
-	public void PausingStopsTheGameTimeAndTheMenuResumesIt() {
-		string[] lines = Play.Run("City", "--seconds", "3", "press:Return@1", "click:ResumeButton@2", "press:Return@2.5", "press:S@2.7", "press:Space@2.9");
-		Assert.Equal(new[] { "1.03 panel PausePanel shown", "2.03 panel PausePanel hidden", "2.53 panel PausePanel shown", "2.93 panel PausePanel hidden" },
-			lines.Where(l => l.Contains("PausePanel")));
-		Assert.InRange(Clock.GetTime(), 1.5f, 1.7f);
+	public void PausingStopsTheGameTimeAndTheMenuResumesOrLeaves() {
+		string[] lines = Play.Run("City", "--seconds", "4", "press:Return@1", "click:ResumeButton@2", "press:Return@2.5", "press:S@2.7", "press:Space@2.9",
+			"press:Return@3.2", "click:PauseMainMenuButton@3.5", "click:PauseExitButton@3.5");
+		Assert.Equal(new[] { "1.03 panel PausePanel shown", "2.03 panel PausePanel hidden", "2.53 panel PausePanel shown", "2.93 panel PausePanel hidden",
+			"3.23 panel PausePanel shown" }, lines.Where(l => l.Contains("PausePanel")));
+		Assert.InRange(Clock.GetTime(), 1.8f, 2f);
+		Assert.Equal(new[] { "3.50 LoadLevel TitleScreen", "3.50 Quit" }, lines.Skip(lines.Length - 2));
 	}
 
 	[Fact]
-	public void ShipRammedByAMineFallsExplodesAndEndsTheGameAndRetryReloadsTheLevel() {
-		string[] lines = Play.Run("City", "--seconds", "20", "--watch", "PlayerShip", "click:RetryButton@19");
-		Assert.Contains(lines, l => l.Contains("watch PlayerShip: active") && float.Parse(l.Split('(', ',')[2]) < 5f);
-		Assert.True(Play.Has(lines, "watch PlayerShip: none"));
-		Assert.True(Play.Has(lines, "panel GameOverPanel shown"));
-		Assert.True(Play.Has(lines, "text GameOverShotsFiredLabel: 0"));
-		Assert.True(Play.Has(lines, "19.00 LoadLevel City"));
-		Assert.Equal(2, lines.Count(l => l.EndsWith("scene City loaded")));
+	public void ShipHitByAnEnemyOrAProjectileFallsExplodesAndEndsTheGame() {
+		foreach (bool projectile in new[] { false, true }) {
+			Load("City");
+			Run(0.1f);
+			if (projectile) Shoot(Pools.GetShooterProjectilePool(), 0f, 6f);
+			else Spawn("mineSpawner", 0f, 0f);
+			Run(1f);
+			Assert.InRange(Ship.transform.position.y, 1f, LevelScene.PlayHeight - 1f);
+			Assert.False(Manager.IsGameOver());
+			Run(3f);
+			Assert.Null(Ship);
+			Assert.True(Manager.IsGameOver());
+			Assert.True(Find("GameOverPanel").activeSelf);
+		}
 	}
 
-	[Theory]
-	[InlineData("GameOverMainMenuButton", 19, "LoadLevel TitleScreen")]
-	[InlineData("GameOverExitButton", 19, "Quit")]
-	[InlineData("PauseMainMenuButton", 2, "LoadLevel TitleScreen")]
-	[InlineData("PauseExitButton", 2, "Quit")]
-	public void GameOverAndPauseMenuButtons(string button, int at, string result) {
-		string[] lines = Play.Run("City", "--seconds", (at + 1).ToString(), "press:Return@" + (at - 1), "click:" + button + "@" + at);
-		Assert.True(Play.Has(lines, at + ".00 " + result));
+	[Fact]
+	public void GameOverButtonsRetryTheLevelGoToTheMenuOrQuit() {
+		string[] lines = Play.Run("City", "--seconds", "11", "click:RetryButton@10", "click:GameOverMainMenuButton@10", "click:GameOverExitButton@10");
+		Assert.True(Play.Has(lines, "panel GameOverPanel shown"));
+		Assert.True(Play.Has(lines, "text GameOverShotsFiredLabel: 0"));
+		Assert.Equal(new[] { "10.00 LoadLevel City", "10.00 LoadLevel TitleScreen", "10.00 Quit" }, lines.Skip(lines.Length - 3));
 	}
 
 	[Fact]

@@ -13,22 +13,17 @@ namespace UnityEngine
         public GameObject gameObject { get { return gameObjectValue; } }
         public Transform transform { get { return gameObjectValue.transform; } }
         public override string name { get { return gameObjectValue.name; } set { gameObjectValue.name = value; } }
-        public string tag { get { return gameObjectValue.tag; } set { gameObjectValue.tag = value; } }
+        public string tag { get { return gameObjectValue.tag; } }
 
         public T GetComponent<T>() where T : class { return gameObjectValue.GetComponent<T>(); }
         public T GetComponentInChildren<T>() where T : class { return gameObjectValue.GetComponentInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>() where T : class { return gameObjectValue.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class { return gameObjectValue.GetComponentsInChildren<T>(includeInactive); }
 
         public Renderer renderer { get { return gameObjectValue.renderer; } }
         public AudioSource audio { get { return gameObjectValue.audio; } }
         public ParticleSystem particleSystem { get { return gameObjectValue.particleSystem; } }
         public ParticleEmitter particleEmitter { get { return gameObjectValue.particleEmitter; } }
-        public Camera camera { get { return gameObjectValue.camera; } }
-        public Rigidbody rigidbody { get { return gameObjectValue.rigidbody; } }
+        public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 
-        public void SendMessage(string methodName) { gameObjectValue.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { gameObjectValue.SendMessage(methodName, value); }
 
         internal virtual void Added() { }                       // just attached to its GameObject
         internal virtual void CopiedFrom(Component original) { } // Instantiate: engine-held state besides fields

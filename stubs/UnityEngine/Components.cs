@@ -6,30 +6,21 @@ namespace UnityEngine
 {
     public class Renderer : Component
     {
-        bool enabledValue = true;
+        public bool enabled = true;
         Material[] materialsValue = { new Material() };
 
-        public bool enabled { get { return enabledValue; } set { enabledValue = value; } }
-
-        public Material material
-        {
-            get { return materialsValue.Length > 0 ? materialsValue[0] : null; }
-            set { if (materialsValue.Length == 0) materialsValue = new Material[1]; materialsValue[0] = value; }
-        }
-
-        public Material[] materials { get { return materialsValue; } set { materialsValue = value ?? new Material[0]; } }
+        public Material material { get { return materialsValue[0]; } }
+        public Material[] materials { get { return materialsValue; } }
 
         public bool isVisible
         {
-            get { return enabledValue && gameObject.activeInHierarchy && Camera.InMainView(transform.position); }
+            get { return enabled && gameObject.activeInHierarchy && Camera.InMainView(transform.position); }
         }
 
         // A clone gets its own materials.
         internal override void CopiedFrom(Component original)
         {
-            Material[] source = ((Renderer)original).materialsValue;
-            materialsValue = new Material[source.Length];
-            for (int i = 0; i < source.Length; i++) materialsValue[i] = source[i] == null ? null : new Material(source[i]);
+            materialsValue = Array.ConvertAll(((Renderer)original).materialsValue, m => new Material(m));
         }
     }
 
@@ -38,20 +29,17 @@ namespace UnityEngine
         public float time = 5f;
     }
 
-    public class Texture : Object { }
-
-    public class Texture2D : Texture { }
+    public class Texture2D : Object { }
 
     public class Material : Object
     {
         readonly Dictionary<string, Color> colors = new Dictionary<string, Color>();
         public string[] shaderKeywords = new string[0];
 
-        public Material() { name = "Default-Material"; colors["_Color"] = Color.white; }
+        public Material() { colors["_Color"] = Color.white; }
 
         public Material(Material source)
         {
-            name = source.name;
             foreach (var pair in source.colors) colors[pair.Key] = pair.Value;
             shaderKeywords = (string[])source.shaderKeywords.Clone();
         }
@@ -72,8 +60,6 @@ namespace UnityEngine
     {
         readonly float lengthValue;
 
-        public AudioClip() { }
-
         public AudioClip(string name, float length) { this.name = name; lengthValue = length; }
 
         public float length { get { return lengthValue; } }
@@ -85,11 +71,10 @@ namespace UnityEngine
         public float volume = 1f;
         public float pitch = 1f;
         public bool loop;
-        public bool playOnAwake = true;
         bool playing;
         double startedAt;
 
-        internal override void Activated() { if (playOnAwake && enabled) Play(); }
+        internal override void Activated() { if (enabled) Play(); } // Unity's default: play on awake
 
         public void Play() { playing = clip != null; startedAt = Engine.time; }
         public void Stop() { playing = false; }
@@ -114,8 +99,7 @@ namespace UnityEngine
         public bool isPlaying { get { return playing && gameObject.activeInHierarchy; } }
         public void Play() { playing = true; }
         public void Stop() { playing = false; }
-        public void Clear() { }
-        public void Clear(bool withChildren) { }
+        public void Clear(bool withChildren = true) { }
         public void Simulate(float t, bool withChildren) { }
     }
 
@@ -160,21 +144,12 @@ namespace UnityEngine
 
     public class Camera : Behaviour
     {
-        public float fieldOfView = 60f;
-        public float nearClipPlane = 0.3f;
-        public float farClipPlane = 1000f;
-
-        public float aspect { get { return Screen.height > 0 ? (float)Screen.width / Screen.height : 1f; } }
-
         public static Camera main
         {
             get
             {
-                List<GameObject> tagged = Engine.Tagged("MainCamera");
-                if (tagged == null) return null;
-                foreach (GameObject go in tagged)
+                foreach (GameObject go in GameObject.FindGameObjectsWithTag("MainCamera"))
                 {
-                    if (go.destroyed || !go.activeInHierarchy) continue;
                     Camera c = go.GetComponent<Camera>();
                     if (c != null && c.enabled) return c;
                 }
@@ -182,23 +157,29 @@ namespace UnityEngine
             }
         }
 
+        // Half the view's width and height at a distance of 1 (Unity's default field of view, 60 degrees).
+        static Vector2 HalfView()
+        {
+            float tan = (float)Math.Tan(30f * Mathf.Deg2Rad);
+            return new Vector2(tan * (Screen.height > 0 ? (float)Screen.width / Screen.height : 1f), tan);
+        }
+
         public Ray ScreenPointToRay(Vector3 position)
         {
             float nx = Screen.width > 0 ? position.x / Screen.width * 2f - 1f : 0f;
             float ny = Screen.height > 0 ? position.y / Screen.height * 2f - 1f : 0f;
-            Transform t = transform;
-            float tan = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
-            Vector3 local = new Vector3(nx * tan * aspect, ny * tan, 1f);
-            return new Ray(t.position, t.rotation * local);
+            Vector2 half = HalfView();
+            return new Ray(transform.position, transform.rotation * new Vector3(nx * half.x, ny * half.y, 1f));
         }
 
+        // Between Unity's default near (0.3) and far (1000) planes, inside the field of view.
         internal bool InView(Vector3 position)
         {
             Transform t = transform;
             Vector3 local = Quaternion.Inverse(t.rotation) * (position - t.position);
-            if (local.z < nearClipPlane || local.z > farClipPlane) return false;
-            float tan = Mathf.Tan(fieldOfView * 0.5f * Mathf.Deg2Rad);
-            return Math.Abs(local.y) <= local.z * tan && Math.Abs(local.x) <= local.z * tan * aspect;
+            if (local.z < 0.3f || local.z > 1000f) return false;
+            Vector2 half = HalfView();
+            return Math.Abs(local.x) <= local.z * half.x && Math.Abs(local.y) <= local.z * half.y;
         }
 
         internal static bool InMainView(Vector3 position)
@@ -208,45 +189,35 @@ namespace UnityEngine
         }
     }
 
-    public class Collider : Component
+    public abstract class Collider : Component
     {
-        bool enabledValue = true;
+        public bool enabled = true;
         public bool isTrigger;
-
-        public bool enabled { get { return enabledValue; } set { enabledValue = value; } }
 
         internal override void Added() { if (gameObject.inScene) Engine.colliders.Add(this); }
 
         // World axis-aligned box.
-        internal virtual void GetBox(out Vector3 min, out Vector3 max)
-        {
-            Vector3 p = transform.position;
-            min = p; max = p;
-        }
+        internal abstract void GetBox(out Vector3 min, out Vector3 max);
     }
 
     public class BoxCollider : Collider
     {
-        public Vector3 center = Vector3.zero;
         public Vector3 size = Vector3.one;
 
         internal override void GetBox(out Vector3 min, out Vector3 max)
         {
             Transform t = transform;
             Vector3 scale = t.lossyScale;
-            Vector3 c = t.position + Vector3.Scale(center, scale);
             Vector3 half = Vector3.Scale(size, scale) * 0.5f;
             half = new Vector3(Math.Abs(half.x), Math.Abs(half.y), Math.Abs(half.z));
-            min = c - half; max = c + half;
+            min = t.position - half; max = t.position + half;
         }
     }
 
     [Flags]
     public enum RigidbodyConstraints
     {
-        None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8,
-        FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64,
-        FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126
+        FreezePositionY = 4, FreezeRotation = 112
     }
 
     public class Rigidbody : Component

@@ -37,7 +37,6 @@ namespace UnityEngine
         internal static string pendingLevel;
         static string prefsFile;
 
-        public static string LoadedScene { get; private set; }
         public static bool GamepadConnected { get; set; }
 
         public static string PrefsFile
@@ -63,7 +62,7 @@ namespace UnityEngine
             SceneLoaded = null; LevelLoadRequested = null; Quit = null; UrlOpened = null; PrefWritten = null;
             QualityChanged = null; ResolutionChanged = null; Logged = null; ScriptError = null;
             time = 0; frame = 0; Time.deltaTime = 0f;
-            building = 0; makingTemplate = 0; creatingClone = 0; pendingLevel = null; LoadedScene = null;
+            building = 0; makingTemplate = 0; creatingClone = 0; pendingLevel = null;
             prefsFile = null; PlayerPrefs.Clear(); GamepadConnected = false;
             Input.Reset(); Screen.Reset(); QualitySettings.Reset(); Random.Reset();
             AudioListener.volume = 1f;
@@ -89,7 +88,6 @@ namespace UnityEngine
             building++;
             try { build(); }
             finally { building--; }
-            LoadedScene = name;
             if (building == 0)
                 for (int i = first; i < objects.Count; i++)
                     if (objects[i].transform.parentValue == null) Activated(objects[i]);
@@ -258,8 +256,12 @@ namespace UnityEngine
 
         internal static void ComponentAdded(Component c)
         {
+            if (!Deferred(c.gameObject) && c.gameObject.activeInHierarchy) Activate(c);
+        }
+
+        static void Activate(Component c)
+        {
             MonoBehaviour mb = c as MonoBehaviour;
-            if (Deferred(c.gameObject) || !c.gameObject.activeInHierarchy) return;
             if (mb != null) Wake(mb);
             else c.Activated();
         }
@@ -280,11 +282,8 @@ namespace UnityEngine
             if (Deferred(go) || !go.activeInHierarchy) return;
             foreach (Component c in go.components.ToArray())
             {
-                MonoBehaviour mb = c as MonoBehaviour;
                 if (!go.activeInHierarchy) break;
-                if (c.destroyed) continue;
-                if (mb != null) Wake(mb);
-                else c.Activated();
+                if (!c.destroyed) Activate(c);
             }
             foreach (Transform child in go.transform.children.ToArray())
                 if (child.gameObject.activeSelf) Activated(child.gameObject);

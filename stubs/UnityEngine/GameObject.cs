@@ -111,22 +111,19 @@ namespace UnityEngine
             return null;
         }
 
-        public T[] GetComponentsInChildren<T>() where T : class { return GetComponentsInChildren<T>(false); }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive) where T : class
+        public T[] GetComponentsInChildren<T>() where T : class
         {
             var list = new List<T>();
-            if (includeInactive || activeInHierarchy) CollectInChildren(this, includeInactive, list);
+            if (activeInHierarchy) CollectInChildren(this, list);
             return list.ToArray();
         }
 
-        static void CollectInChildren<T>(GameObject go, bool includeInactive, List<T> list) where T : class
+        static void CollectInChildren<T>(GameObject go, List<T> list) where T : class
         {
             foreach (Component c in go.components)
                 if (c is T && !c.destroyed) list.Add(c as T);
             foreach (Transform child in go.transform.children)
-                if ((includeInactive || child.gameObject.activeSelfValue) && !child.destroyed)
-                    CollectInChildren(child.gameObject, includeInactive, list);
+                if (child.gameObject.activeSelfValue && !child.destroyed) CollectInChildren(child.gameObject, list);
         }
 
         // Unity 4 shortcuts
@@ -134,8 +131,6 @@ namespace UnityEngine
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
         public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
         public ParticleEmitter particleEmitter { get { return GetComponent<ParticleEmitter>(); } }
-        public Camera camera { get { return GetComponent<Camera>(); } }
-        public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
 
         // Messages
 
@@ -148,11 +143,8 @@ namespace UnityEngine
 
         public static GameObject FindGameObjectWithTag(string tag)
         {
-            List<GameObject> list = Engine.Tagged(tag);
-            if (list != null)
-                for (int i = 0; i < list.Count; i++)
-                    if (!list[i].destroyed && list[i].activeInHierarchy) return list[i];
-            return null;
+            GameObject[] found = FindGameObjectsWithTag(tag);
+            return found.Length > 0 ? found[0] : null;
         }
 
         public static GameObject[] FindGameObjectsWithTag(string tag)

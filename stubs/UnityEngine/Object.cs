@@ -17,8 +17,6 @@ namespace UnityEngine
 
         static bool IsNull(Object o) { return ReferenceEquals(o, null) || o.destroyed; }
 
-        public static implicit operator bool(Object o) { return !IsNull(o); }
-
         public static bool operator ==(Object a, Object b)
         {
             bool aNull = IsNull(a), bNull = IsNull(b);
@@ -30,9 +28,7 @@ namespace UnityEngine
 
         public override bool Equals(object other)
         {
-            Object o = other as Object;
-            if (o == null && other == null) return IsNull(this);
-            return ReferenceEquals(this, other);
+            return other == null ? IsNull(this) : ReferenceEquals(this, other);
         }
 
         public override int GetHashCode() { return id; }
@@ -47,12 +43,10 @@ namespace UnityEngine
             Engine.QueueDestroy(obj);
         }
 
+        // The scripts keep GameObjects only.
         public static void DontDestroyOnLoad(Object obj)
         {
-            GameObject go = obj as GameObject;
-            if (go == null && obj is Component) go = ((Component)obj).gameObject;
-            if (go == null) return;
-            Transform root = go.transform;
+            Transform root = ((GameObject)obj).transform;
             while (root.parentValue != null) root = root.parentValue;
             root.gameObject.kept = true;
         }
@@ -70,28 +64,11 @@ namespace UnityEngine
 
         // Instantiating
 
+        // The scripts instantiate GameObjects only.
         public static Object Instantiate(Object original)
         {
-            return Clone(original, null);
-        }
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-        {
-            return Clone(original, new Pose(position, rotation));
-        }
-
-        class Pose
-        {
-            public Vector3 position; public Quaternion rotation;
-            public Pose(Vector3 p, Quaternion r) { position = p; rotation = r; }
-        }
-
-        static Object Clone(Object original, Pose pose)
-        {
             if (IsNull(original)) throw new ArgumentException("The Object you want to instantiate is null.");
-            GameObject sourceRoot = original as GameObject;
-            if (sourceRoot == null && original is Component) sourceRoot = ((Component)original).gameObject;
-            if (sourceRoot == null) return CloneAsset(original);
+            GameObject sourceRoot = (GameObject)original;
 
             var map = new Dictionary<Object, Object>();
             var pairs = new List<KeyValuePair<Component, Component>>();
@@ -102,13 +79,12 @@ namespace UnityEngine
                 cloneRoot = CloneHierarchy(sourceRoot, null, map, pairs);
                 cloneRoot.name = sourceRoot.name + "(Clone)";
                 Transform src = sourceRoot.transform, dst = cloneRoot.transform;
-                dst.SetLocal(pose != null ? pose.position : src.position, pose != null ? pose.rotation : src.rotation, src.localScale);
+                dst.SetLocal(src.position, src.rotation, src.localScale);
                 foreach (var pair in pairs) CopyFields(pair.Key, pair.Value, map);
             }
             finally { Engine.creatingClone--; }
             Engine.Activated(cloneRoot);
-            Object result;
-            return map.TryGetValue(original, out result) ? result : cloneRoot;
+            return cloneRoot;
         }
 
         static GameObject CloneHierarchy(GameObject source, Transform parent, Dictionary<Object, Object> map,
@@ -134,15 +110,8 @@ namespace UnityEngine
             return clone;
         }
 
-        static Object CloneAsset(Object original)
-        {
-            Material m = original as Material;
-            if (m != null) return new Material(m);
-            return original;
-        }
-
-        // Field copying with Unity's serialization rules: game scripts copy public and [SerializeField] fields,
-        // the stand-in's own components (this assembly) copy all of their state.
+        // Field copying with Unity's serialization rules: game scripts copy public fields,
+        // the stand-in's own components (this assembly) copy all of their state but readonly fields.
         static readonly Dictionary<Type, FieldInfo[]> copyFields = new Dictionary<Type, FieldInfo[]>();
 
         static FieldInfo[] FieldsToCopy(Type type)
@@ -155,9 +124,7 @@ namespace UnityEngine
                 bool standIn = t.Assembly == typeof(Object).Assembly;
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if (f.IsDefined(typeof(NonSerializedAttribute), false) || f.IsInitOnly && !standIn) continue;
-                    if (standIn || ((f.IsPublic || f.IsDefined(typeof(SerializeField), false)) && Serializable(f.FieldType)))
-                        list.Add(f);
+                    if (!f.IsInitOnly && (standIn || (f.IsPublic && Serializable(f.FieldType)))) list.Add(f);
                 }
             }
             result = list.ToArray();
@@ -170,15 +137,7 @@ namespace UnityEngine
             if (t.IsPrimitive || t.IsEnum || t == typeof(string) || typeof(Object).IsAssignableFrom(t)) return true;
             if (t.IsArray) return t.GetArrayRank() == 1 && Serializable(t.GetElementType());
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return Serializable(t.GetGenericArguments()[0]);
-            if (t.Assembly == typeof(Object).Assembly) return t.IsValueType;
-            return UserSerializable(t) && !t.IsAbstract;
-        }
-
-        // A [Serializable] class or struct of the game's own (not the framework's).
-        static bool UserSerializable(Type t)
-        {
-            return t.IsDefined(typeof(SerializableAttribute), false) && t.Assembly != typeof(object).Assembly
-                && (t.Namespace == null || !t.Namespace.StartsWith("System", StringComparison.Ordinal));
+            return t.IsValueType && t.Assembly == typeof(Object).Assembly; // Vector3, Color...
         }
 
         static void CopyFields(Component from, Component to, Dictionary<Object, Object> map)
@@ -213,20 +172,9 @@ namespace UnityEngine
                 foreach (object item in list) copy.Add(CopyValue(item, map));
                 return copy;
             }
-            Type type = value.GetType();
-            if (type.IsClass && UserSerializable(type))
-            {
-                object copy = Activator.CreateInstance(type, true);
-                foreach (FieldInfo f in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-                    f.SetValue(copy, CopyValue(f.GetValue(value), map));
-                return copy;
-            }
             return value;
         }
     }
-
-    [AttributeUsage(AttributeTargets.Field)]
-    public sealed class SerializeField : Attribute { }
 
     [AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
     public sealed class RequireComponent : Attribute

@@ -17,10 +17,8 @@ namespace UnityEngine
     {
         static readonly StringComparer names = StringComparer.OrdinalIgnoreCase;
         static HashSet<string> held = new HashSet<string>(names);
-        static HashSet<string> down = new HashSet<string>(names), up = new HashSet<string>(names);
-        static HashSet<string> pendingDown = new HashSet<string>(names), pendingUp = new HashSet<string>(names);
+        static HashSet<string> down = new HashSet<string>(names), pendingDown = new HashSet<string>(names);
         static readonly StringBuilder typed = new StringBuilder();
-        static readonly Dictionary<KeyCode, string> keyNames = new Dictionary<KeyCode, string>();
 
         internal static Vector3 mouse;
         public static string inputString { get; private set; } = "";
@@ -31,27 +29,19 @@ namespace UnityEngine
 
         internal static void Reset()
         {
-            held.Clear(); down.Clear(); up.Clear(); pendingDown.Clear(); pendingUp.Clear();
+            held.Clear(); down.Clear(); pendingDown.Clear();
             typed.Clear(); inputString = ""; mouse = Vector3.zero;
         }
 
         internal static void Press(string input) { if (held.Add(input)) pendingDown.Add(input); }
-        internal static void Release(string input) { if (held.Remove(input)) pendingUp.Add(input); }
+        internal static void Release(string input) { held.Remove(input); }
         internal static void Type(char c) { typed.Append(c); }
 
         internal static void NewFrame()
         {
             HashSet<string> t = down; down = pendingDown; pendingDown = t; pendingDown.Clear();
-            t = up; up = pendingUp; pendingUp = t; pendingUp.Clear();
             inputString = typed.ToString();
             typed.Clear();
-        }
-
-        static string Name(KeyCode key)
-        {
-            string name;
-            if (!keyNames.TryGetValue(key, out name)) { name = key.ToString(); keyNames[key] = name; }
-            return name;
         }
 
         static bool IsButton(string name) { return name.IndexOf("Axis", StringComparison.OrdinalIgnoreCase) < 0; }
@@ -63,11 +53,8 @@ namespace UnityEngine
         }
 
         public static bool GetKey(string name) { return held.Contains(name) || down.Contains(name); }
-        public static bool GetKey(KeyCode key) { return GetKey(Name(key)); }
-        public static bool GetKeyDown(string name) { return down.Contains(name); }
-        public static bool GetKeyDown(KeyCode key) { return down.Contains(Name(key)); }
-        public static bool GetKeyUp(string name) { return up.Contains(name); }
-        public static bool GetKeyUp(KeyCode key) { return up.Contains(Name(key)); }
+        public static bool GetKey(KeyCode key) { return GetKey(key.ToString()); }
+        public static bool GetKeyDown(KeyCode key) { return down.Contains(key.ToString()); }
 
         public static bool anyKey { get { return AnyButton(held) || AnyButton(down); } }
         public static bool anyKeyDown { get { return AnyButton(down); } }
@@ -79,7 +66,7 @@ namespace UnityEngine
     }
 
     // The keys the scripts name; a key's input name is its KeyCode name.
-    public enum KeyCode { None = 0, Return = 13, Escape = 27, Space = 32, Mouse0 = 323, Mouse1 = 324 }
+    public enum KeyCode { Return = 13, Escape = 27, Space = 32, Mouse0 = 323, Mouse1 = 324 }
 
     public static class PlayerPrefs
     {
@@ -155,19 +142,18 @@ namespace UnityEngine
 
     public struct Resolution
     {
-        public int width, height, refreshRate;
-        public override string ToString() { return width + " x " + height + " @ " + refreshRate + "Hz"; }
+        public int width, height;
     }
 
     public static class Screen
     {
         public static int width { get; private set; }
         public static int height { get; private set; }
-        public static bool fullScreen { get; set; }
+        public static bool fullScreen { get; private set; }
 
         internal static void Reset() { width = 1280; height = 720; fullScreen = false; }
 
-        static Resolution Make(int w, int h) { return new Resolution { width = w, height = h, refreshRate = 60 }; }
+        static Resolution Make(int w, int h) { return new Resolution { width = w, height = h }; }
 
         public static Resolution[] resolutions
         {
@@ -194,7 +180,7 @@ namespace UnityEngine
 
         public static void SetQualityLevel(int index)
         {
-            level = Mathf.Clamp(index, 0, Levels - 1);
+            level = Math.Clamp(index, 0, Levels - 1);
             if (Engine.QualityChanged != null) Engine.QualityChanged(level);
         }
     }
@@ -231,7 +217,7 @@ namespace UnityEngine
         public static void DrawWireSphere(Vector3 center, float radius) { }
     }
 
-    public enum CursorMode { Auto, ForceSoftware }
+    public enum CursorMode { Auto }
 
     public static class Cursor
     {

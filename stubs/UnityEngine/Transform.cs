@@ -14,8 +14,8 @@ namespace UnityEngine
         Vector3 localScaleValue = Vector3.one;
 
         public Vector3 localPosition { get { return localPositionValue; } set { localPositionValue = value; } }
-        public Quaternion localRotation { get { return localRotationValue; } set { localRotationValue = value; } }
-        public Vector3 localScale { get { return localScaleValue; } set { localScaleValue = value; } }
+        public Quaternion localRotation { get { return localRotationValue; } }
+        public Vector3 localScale { get { return localScaleValue; } }
 
         internal void SetLocal(Vector3 position, Quaternion rotation, Vector3 scale)
         {
@@ -97,22 +97,16 @@ namespace UnityEngine
             return new Vector3(Div(v.x, localScaleValue.x), Div(v.y, localScaleValue.y), Div(v.z, localScaleValue.z));
         }
 
-        public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-
         // Movement
 
-        public void Translate(Vector3 translation) { Translate(translation, Space.Self); }
-
-        public void Translate(Vector3 translation, Space relativeTo)
+        public void Translate(Vector3 translation, Space relativeTo = Space.Self)
         {
-            position += relativeTo == Space.World ? translation : TransformDirection(translation);
+            position += relativeTo == Space.World ? translation : rotation * translation;
         }
 
         public void Translate(float x, float y, float z) { Translate(new Vector3(x, y, z), Space.Self); }
 
-        public void Rotate(Vector3 eulerAngles) { Rotate(eulerAngles, Space.Self); }
-
-        public void Rotate(Vector3 eulerAngles, Space relativeTo)
+        public void Rotate(Vector3 eulerAngles, Space relativeTo = Space.Self)
         {
             Quaternion q = Quaternion.Euler(eulerAngles);
             if (relativeTo == Space.Self) localRotationValue = localRotationValue * q;

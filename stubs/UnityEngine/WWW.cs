@@ -5,17 +5,12 @@ using System.Threading.Tasks;
 
 namespace UnityEngine
 {
-    public sealed class WWW : IDisposable
+    public sealed class WWW
     {
         static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
         readonly Task<string> request;
-        readonly string urlValue;
 
-        public WWW(string url)
-        {
-            urlValue = url;
-            request = Fetch(url);
-        }
+        public WWW(string url) { request = Fetch(url); }
 
         static async Task<string> Fetch(string url)
         {
@@ -28,16 +23,9 @@ namespace UnityEngine
             }
         }
 
-        public string url { get { return urlValue; } }
         public bool isDone { get { return request.IsCompleted; } }
-        public float progress { get { return isDone ? 1f : 0f; } }
 
-        public string text
-        {
-            get { return request.IsCompleted && request.Status == TaskStatus.RanToCompletion ? request.Result : ""; }
-        }
-
-        public byte[] bytes { get { return System.Text.Encoding.UTF8.GetBytes(text); } }
+        public string text { get { return request.Status == TaskStatus.RanToCompletion ? request.Result : ""; } }
 
         public string error
         {
@@ -48,7 +36,5 @@ namespace UnityEngine
                 return e != null ? e.Message : "Request cancelled";
             }
         }
-
-        public void Dispose() { }
     }
 }

@@ -1,12 +1,9 @@
 // Stand-in for NGUI's UISlider (a Unity GUI plug-in's slider): sliderValue 0..1; a change sends "OnSliderChange" with the value
-// to eventReceiver (its own GameObject when unset), once the slider is live in the scene (after its Awake).
+// (see UIValueWidget).
 using UnityEngine;
 
-public class UISlider : MonoBehaviour {
-	public GameObject eventReceiver;
-
+public class UISlider : UIValueWidget {
 	private float value = 1f;
-	private bool awake;
 
 	public float sliderValue {
 		get { return value; }
@@ -14,11 +11,7 @@ public class UISlider : MonoBehaviour {
 			float v = Mathf.Clamp01(value);
 			if (v == this.value) return;
 			this.value = v;
-			if (awake) (eventReceiver != null ? eventReceiver : gameObject).SendMessage("OnSliderChange", v);
+			Notify("OnSliderChange", v);
 		}
-	}
-
-	void Awake() {
-		awake = true;
 	}
 }

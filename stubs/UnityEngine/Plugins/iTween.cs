@@ -101,7 +101,6 @@ public class iTween : MonoBehaviour {
 		tween.time = args.ContainsKey("time") ? Convert.ToSingle(args["time"]) : 1f;
 		tween.ease = EaseType.linear;
 		if (args["easetype"] is EaseType) tween.ease = (EaseType)args["easetype"];
-		if (args["easetype"] is string) tween.ease = (EaseType)Enum.Parse(typeof(EaseType), (string)args["easetype"]);
 		tween.oncomplete = args["oncomplete"] as string;
 		tween.apply = apply;
 		runner.tweens[kind] = tween;
