@@ -3,38 +3,32 @@ using System;
 using System.Net.Http;
 using System.Threading.Tasks;
 
-namespace UnityEngine
-{
-    public sealed class WWW
-    {
-        static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
-        readonly Task<string> request;
+namespace UnityEngine;
 
-        public WWW(string url) { request = Fetch(url); }
+public sealed class WWW {
+	static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
+	readonly Task<string> request;
 
-        static async Task<string> Fetch(string url)
-        {
-            using (HttpResponseMessage response = await client.GetAsync(url).ConfigureAwait(false))
-            {
-                string body = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
-                if (!response.IsSuccessStatusCode)
-                    throw new HttpRequestException((int)response.StatusCode + " " + response.ReasonPhrase);
-                return body;
-            }
-        }
+	public WWW(string url) { request = Fetch(url); }
 
-        public bool isDone { get { return request.IsCompleted; } }
+	static async Task<string> Fetch(string url) {
+		using (HttpResponseMessage response = await client.GetAsync(url).ConfigureAwait(false)) {
+			string body = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
+			if (!response.IsSuccessStatusCode)
+				throw new HttpRequestException((int)response.StatusCode + " " + response.ReasonPhrase);
+			return body;
+		}
+	}
 
-        public string text { get { return request.Status == TaskStatus.RanToCompletion ? request.Result : ""; } }
+	public bool isDone { get { return request.IsCompleted; } }
 
-        public string error
-        {
-            get
-            {
-                if (!request.IsCompleted || request.Status == TaskStatus.RanToCompletion) return null;
-                Exception e = request.Exception != null ? request.Exception.GetBaseException() : null;
-                return e != null ? e.Message : "Request cancelled";
-            }
-        }
-    }
+	public string text { get { return request.Status == TaskStatus.RanToCompletion ? request.Result : ""; } }
+
+	public string error {
+		get {
+			if (!request.IsCompleted || request.Status == TaskStatus.RanToCompletion) return null;
+			Exception e = request.Exception != null ? request.Exception.GetBaseException() : null;
+			return e != null ? e.Message : "Request cancelled";
+		}
+	}
 }

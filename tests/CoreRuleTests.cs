@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 // The rules the game's jobs rest on, through its scripts with a few objects.
-public class EngineRuleTests {
+public class CoreRuleTests {
 
 	[Fact]
 	public void GameTimePausesAndKeepsItsModifiers(){

@@ -1,0 +1,10 @@
+// Stands in for the Unity engine: RequireComponent, the attribute naming a component a script needs.
+using System;
+
+namespace UnityEngine;
+
+[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
+public sealed class RequireComponent : Attribute {
+	public Type m_Type0;
+	public RequireComponent(Type requiredComponent) { m_Type0 = requiredComponent; }
+}

@@ -1,0 +1,7 @@
+// Stands in for the Unity engine: Resolution, a screen size.
+
+namespace UnityEngine;
+
+public struct Resolution {
+	public int width, height;
+}

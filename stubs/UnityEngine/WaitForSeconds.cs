@@ -1,0 +1,8 @@
+// Stands in for the Unity engine: WaitForSeconds, a coroutine's wait in game time.
+
+namespace UnityEngine;
+
+public sealed class WaitForSeconds : YieldInstruction {
+	internal readonly float seconds;
+	public WaitForSeconds(float seconds) { this.seconds = seconds; }
+}
