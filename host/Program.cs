@@ -166,12 +166,12 @@ public static class Program {
 		}
 	}
 
+	// The panels are the scene's own, recorded when it loaded.
 	static void CheckPanels() {
-		foreach (GameObject o in Engine.SceneObjects.Where(o => o.GetComponent<UIPanel>() != null).ToList()) {
-			bool was;
+		foreach (GameObject o in panels.Keys.ToList()) {
 			bool shown = o.activeInHierarchy;
-			if (panels.TryGetValue(o, out was) && was == shown) continue;
-			if (panels.ContainsKey(o) || shown) Say("panel " + o.name + (shown ? " shown" : " hidden"));
+			if (panels[o] == shown) continue;
+			Say("panel " + o.name + (shown ? " shown" : " hidden"));
 			panels[o] = shown;
 		}
 	}
