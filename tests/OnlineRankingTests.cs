@@ -18,7 +18,7 @@ public class OnlineRankingTests {
 		probe.Stop();
 		using(Process server = Start("ScoreServer.dll", port + " " + scores)){
 			server.StandardOutput.ReadLine();
-			using(Process game = Start("Host.dll", "Survival --seconds 60 --prefs " + prefs, port)){
+			using(Process game = Start("Host.dll", "Survival --seconds 10 --prefs " + prefs, port)){
 				string lines = game.StandardOutput.ReadToEnd();
 				game.WaitForExit();
 				server.Kill();

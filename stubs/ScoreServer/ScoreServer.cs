@@ -20,7 +20,12 @@ public static class ScoreServer {
 		Console.WriteLine("ScoreServer listening on 127.0.0.1:" + port);
 		while(true){
 			using(TcpClient client = listener.AcceptTcpClient()){
-				Answer(client.GetStream(), scoresFile);
+				try{
+					Answer(client.GetStream(), scoresFile);
+				}
+				catch(IOException){
+					// The client hung up before its answer was written: that answer ends, the next requests are answered.
+				}
 			}
 		}
 	}

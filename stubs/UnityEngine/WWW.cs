@@ -1,34 +1,29 @@
-// Stands in for the Unity engine: WWW, an HTTP GET in the background (HttpClient follows the machine's proxy settings).
+// Stands in for the Unity engine: WWW, an HTTP GET (HttpClient follows the machine's proxy settings).
+// It waits for the answer when created, so a coroutine that yields it resumes on the next frame.
 using System;
 using System.Net.Http;
-using System.Threading.Tasks;
 
 namespace UnityEngine;
 
 public sealed class WWW {
 	static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
-	readonly Task<string> request;
+	readonly string body = "";
+	readonly string failure;
 
-	public WWW(string url) { request = Fetch(url); }
-
-	static async Task<string> Fetch(string url) {
-		using (HttpResponseMessage response = await client.GetAsync(url).ConfigureAwait(false)) {
-			string body = await response.Content.ReadAsStringAsync().ConfigureAwait(false);
-			if (!response.IsSuccessStatusCode)
-				throw new HttpRequestException((int)response.StatusCode + " " + response.ReasonPhrase);
-			return body;
+	public WWW(string url) {
+		try {
+			using (HttpResponseMessage response = client.GetAsync(url).GetAwaiter().GetResult()) {
+				string answer = response.Content.ReadAsStringAsync().GetAwaiter().GetResult();
+				if (response.IsSuccessStatusCode) body = answer;
+				else failure = (int)response.StatusCode + " " + response.ReasonPhrase;
+			}
 		}
+		catch (Exception e) { failure = e.GetBaseException().Message; }
 	}
 
-	public bool isDone { get { return request.IsCompleted; } }
+	public bool isDone { get { return true; } }
 
-	public string text { get { return request.Status == TaskStatus.RanToCompletion ? request.Result : ""; } }
+	public string text { get { return body; } }
 
-	public string error {
-		get {
-			if (!request.IsCompleted || request.Status == TaskStatus.RanToCompletion) return null;
-			Exception e = request.Exception != null ? request.Exception.GetBaseException() : null;
-			return e != null ? e.Message : "Request cancelled";
-		}
-	}
+	public string error { get { return failure; } }
 }
