@@ -26,8 +26,6 @@ public sealed class Coroutine : YieldInstruction {
 			if (waitingFor == null) return true;
 			WaitForSeconds wait = waitingFor as WaitForSeconds;
 			if (wait != null) return Engine.time >= resumeAt - 1e-5;
-			WWW www = waitingFor as WWW;
-			if (www != null) return www.isDone;
 			Coroutine co = waitingFor as Coroutine;
 			if (co != null) return co.done;
 			return true;

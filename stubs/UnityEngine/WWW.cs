@@ -7,23 +7,19 @@ namespace UnityEngine;
 
 public sealed class WWW {
 	static readonly HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(30) };
-	readonly string body = "";
-	readonly string failure;
+
+	public string text { get; } = "";
+
+	public string error { get; }
 
 	public WWW(string url) {
 		try {
 			using (HttpResponseMessage response = client.GetAsync(url).GetAwaiter().GetResult()) {
 				string answer = response.Content.ReadAsStringAsync().GetAwaiter().GetResult();
-				if (response.IsSuccessStatusCode) body = answer;
-				else failure = (int)response.StatusCode + " " + response.ReasonPhrase;
+				if (response.IsSuccessStatusCode) text = answer;
+				else error = (int)response.StatusCode + " " + response.ReasonPhrase;
 			}
 		}
-		catch (Exception e) { failure = e.GetBaseException().Message; }
+		catch (Exception e) { error = e.GetBaseException().Message; }
 	}
-
-	public bool isDone { get { return true; } }
-
-	public string text { get { return body; } }
-
-	public string error { get { return failure; } }
 }
