@@ -60,4 +60,38 @@ public class EnemyTests : LevelTest {
 		}
 		Assert.True(fired);
 	}
+
+	[Fact]
+	public void TurretsHoldTheirFireWhileTheirProjectilePoolIsSpent() {
+		Load("City");
+		Attributes.SetInvincible(true);
+		Run(0.1f);
+		GameObject warship = Spawn("warshipSpawner", 0f, 40f);
+		Generic_Pool pool = Pools.GetGunshipProjectilePool();
+		for (int i = 0; i < pool.poolSize; i++) {
+			GameObject projectile = pool.requestObject(i);
+			projectile.transform.position = Ship.transform.position + new Vector3(0f, 0f, -300f);
+			projectile.SetActive(true);
+		}
+		Run(3f);
+		Assert.True(warship.activeSelf);
+		Assert.Equal(pool.poolSize, pool.GetAllActiveObjects().Length);
+	}
+
+	[Fact]
+	public void AnOrbitalShotDownComesBackWithItsOrbiterAndFallsAgain() {
+		Load("City");
+		Run(0.1f);
+		Clock.SetEnemyDeltaModifier(0f);
+		GameObject orbiter = Spawn("orbiterSpawner", 20f, 0f);
+		GameObject orbital = orbiter.GetComponent<Orbiter_Behavior>().orbitalArray[2];
+		for (int i = 0; i < 2; i++) {
+			orbiter.GetComponent<Orbiter_Behavior>().SpawnProcess();
+			Assert.True(orbital.activeSelf);
+			Hold("RightArrow", 0.3f);
+			Run(1.2f);
+			Assert.False(orbital.activeSelf);
+		}
+		Assert.True(orbiter.activeSelf);
+	}
 }

@@ -103,7 +103,7 @@ public class LevelFlowTests : LevelTest {
 		Assert.True(Manager.IsGameOver());
 		Assert.True(Find("InitialsEntryPanel").activeSelf);
 		Assert.False(Find("GameOverPanel").activeSelf);
-		foreach (char c in "ab\bcde") { Engine.Type(c); Engine.Step(Frame); }
+		foreach (char c in "ab\b c\nde") { Engine.Type(c); Engine.Step(Frame); }
 		Assert.Equal("ACD", Text("InitialsLabel"));
 		Assert.Equal("5,000", Text("InitialsScoreLabel"));
 		Find("SubmitInitialsButton").SendMessage("OnClick");

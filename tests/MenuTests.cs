@@ -47,6 +47,8 @@ public class MenuTests {
 		Assert.Equal("Quit", lines.Last().Substring(lines.Last().IndexOf(' ') + 1));
 		Assert.Contains("1.50 LoadLevel StoryCrawler", Play.Run("TitleScreen", "--seconds", "2", "click:StoryButton@0.5"));
 		Assert.Contains("1.50 LoadLevel Survival", Play.Run("TitleScreen", "--seconds", "2", "click:SurvivalButton@0.5"));
+		Play.Run("TitleScreen", "--seconds", "3", "click:ScoresButton@0.5", "click:ScoresBackButton@1.5");
+		Assert.Equal("StartButton", UICamera.selectedObject.name);
 	}
 
 	[Fact]
@@ -65,6 +67,8 @@ public class MenuTests {
 		Assert.True(Play.Has(lines, "pref GlowStrength=4.6"));
 		Assert.True(Play.Has(lines, "quality 0"));
 		Assert.True(Play.Has(lines, "resolution 1024 x 768 full-screen"));
+		lines = Play.Run("TitleScreen", "--seconds", "2", "click:FullScreenCheckbox@1", "click:ResolutionApplyButton@1.5");
+		Assert.Contains("1.50 resolution 1280 x 720 full-screen", lines);
 	}
 
 	[Fact]

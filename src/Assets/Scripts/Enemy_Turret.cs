@@ -98,7 +98,7 @@ public class Enemy_Turret : MonoBehaviour
 		
 		yield return new WaitForSeconds(secondsToWait);
 		
-		float burstTimeDelay = burstTime / burstSize;
+		float burstTimeDelay = burstSize == 0 ? 0 : burstTime / burstSize;
 		
 		for (int i = 0; i < burstSize + 1; i++) // i = 0 means single shot
 		{
@@ -231,6 +231,8 @@ public class Enemy_Turret : MonoBehaviour
 		GameObject projectileA = projectilePool.requestObject();
 		GameObject projectileB = projectilePool.requestObject();
 		
+		if (projectileA == null || projectileB == null) return;
+		
 		Enemy_Projectile projectileScriptA = projectileA.GetComponent<Enemy_Projectile>();
 		Enemy_Projectile projectileScriptB = projectileB.GetComponent<Enemy_Projectile>();
 		
@@ -257,6 +259,8 @@ public class Enemy_Turret : MonoBehaviour
 		GameObject projectileA = projectilePool.requestObject();
 		GameObject projectileB = projectilePool.requestObject();
 		GameObject projectileC = projectilePool.requestObject();
+		
+		if (projectileA == null || projectileB == null || projectileC == null) return;
 		
 		projectileA.GetComponent<Enemy_Projectile>().ResetStartPosition();
 		projectileB.GetComponent<Enemy_Projectile>().ResetStartPosition();
@@ -290,6 +294,8 @@ public class Enemy_Turret : MonoBehaviour
 		GameObject projectileB = projectilePool.requestObject();
 		GameObject projectileC = projectilePool.requestObject();
 		GameObject projectileD = projectilePool.requestObject();
+		
+		if (projectileA == null || projectileB == null || projectileC == null || projectileD == null) return;
 		
 		projectileA.GetComponent<Enemy_Projectile>().ResetStartPosition();
 		projectileB.GetComponent<Enemy_Projectile>().ResetStartPosition();

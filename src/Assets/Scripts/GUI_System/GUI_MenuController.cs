@@ -119,6 +119,7 @@ public class GUI_MenuController : MonoBehaviour {
 		
 		if(buttonArray[buttonIndex].gameObject != null){
 			UICamera.selectedObject = this.buttonArray[buttonIndex].gameObject;
+			selectedIndex = buttonIndex;
 		}
 	}
 	

@@ -52,7 +52,7 @@ public class ControlsResolutionPopup : MonoBehaviour {
 		string currentResString = currentRes.width + textBridge + currentRes.height;
 		string selection = popupList.selection;
 		
-		if(currentResString.Equals(selection)){			
+		if(currentResString.Equals(selection) && fullScreenCheckBox.isChecked == Screen.fullScreen){			
 			return false;
 		}	
 		return true;

@@ -52,7 +52,7 @@ public class GUI_InitialsEntry : MonoBehaviour {
 		if(inputString.Equals("\b")) {
 			HandleBackspace();
 		} else {
-			if(!isInitialsFull()) {
+			if(!isInitialsFull() && !char.IsWhiteSpace(inputString[0])) {
 				AddKeyedInitial(inputString.ToCharArray()[0]);
 			}
 		}

@@ -128,7 +128,7 @@ public class GUI_MainMenuButtonActions : MonoBehaviour {
 		args.Add("position",mainMenuPosition);
 		args.Add("time",1f);
 		iTween.MoveTo(nGuiCamera.gameObject,args);
-		UICamera.selectedObject = scoreMenuDefaultButton.gameObject;
+		UICamera.selectedObject = mainMenuDefaultButton.gameObject;
 		mainMenuPanel.GetComponent<GUI_MenuController>().enabled = true;
 	}
 	

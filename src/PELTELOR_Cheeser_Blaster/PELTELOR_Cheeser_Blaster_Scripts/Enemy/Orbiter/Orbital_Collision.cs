@@ -37,6 +37,7 @@ public class Orbital_Collision : Enemy_Collision
 		gameObject.renderer.enabled = true;
 		
 		ResetVariables();
+		destroyProcessed = false;
 		gameObject.SetActive (false);
 	}
 }
