@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The game's rules joined by the mends of issue 4.
+// The game's rules on upgrades by score and on the high score table.
 public class GameRuleTests {
 
 	[Fact]
