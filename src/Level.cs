@@ -10,7 +10,7 @@ public abstract class Level : MonoBehaviour {
 	
 	public int currentWave = -1;
 	protected int rushLimit = 10;
-	private List<GameObject> trackedEnemyArray = new List<GameObject>();
+	private List<GameObject> trackedEnemyList = new List<GameObject>();
 	
 	public Enemy_Spawner mineSpawner;
 	public Enemy_Spawner bigMineSpawner;
@@ -68,7 +68,7 @@ public abstract class Level : MonoBehaviour {
 			return currentWave;
 		
 		//check how many of the tracked enemies are still alive
-		if(trackedEnemyArray.Count > 0) {
+		if(trackedEnemyList.Count > 0) {
 			if(this.GetPercentageOfEnemiesAlive() < 0.1f || gameTime.GetTime() >= nextWaveTime) {
 				
 				trackWaveOverTime += 2f;
@@ -114,7 +114,7 @@ public abstract class Level : MonoBehaviour {
 	
 	private bool IsTrackedEnemiesStillAlive() {
 		
-		foreach(GameObject go in trackedEnemyArray) {
+		foreach(GameObject go in trackedEnemyList) {
 			if(go != null && go.activeSelf) 
 				return true;
 		}
@@ -125,9 +125,9 @@ public abstract class Level : MonoBehaviour {
 	protected float GetPercentageOfEnemiesAlive() {
 		
 		float numAlive = 0f; 
-		float total = (float)trackedEnemyArray.Count;
+		float total = (float)trackedEnemyList.Count;
 		
-		foreach(GameObject go in trackedEnemyArray) {
+		foreach(GameObject go in trackedEnemyList) {
 			if(go != null && go.activeSelf) 
 				numAlive++;
 		}
@@ -136,7 +136,7 @@ public abstract class Level : MonoBehaviour {
 	}
 	
 	protected void ResetEnemyArray() {
-		trackedEnemyArray.Clear();
+		trackedEnemyList.Clear();
 	}
 	
 	protected void ShowWaveNumber() {
@@ -215,7 +215,7 @@ public abstract class Level : MonoBehaviour {
 	}
 	
 	protected List<GameObject> GetTrackedEnemyList() {
-		return trackedEnemyArray;
+		return trackedEnemyList;
 	}
 
 	protected void FadeIn() {

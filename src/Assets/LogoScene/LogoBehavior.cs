@@ -111,12 +111,12 @@ public class LogoBehavior : MonoBehaviour {
         dragPercentage += 0.45f * Time.deltaTime;
         iTween.PutOnPath ( gameObject, dragPath, dragPercentage );
 
-        float x = 0.98f;
-        float y = 1.05f;
+        float minRotationFactor = 0.98f;
+        float maxRotationFactor = 1.05f;
 
-        float randomx = transform.rotation.eulerAngles.x * Random.Range (x,y);
-        float randomy = transform.rotation.eulerAngles.y * Random.Range (x,y);
-        float randomz = transform.rotation.eulerAngles.z * Random.Range (x,y);
+        float randomx = transform.rotation.eulerAngles.x * Random.Range (minRotationFactor,maxRotationFactor);
+        float randomy = transform.rotation.eulerAngles.y * Random.Range (minRotationFactor,maxRotationFactor);
+        float randomz = transform.rotation.eulerAngles.z * Random.Range (minRotationFactor,maxRotationFactor);
 
         Quaternion newQuaternion = new Quaternion();
         newQuaternion.eulerAngles.Set ( randomx, randomy, randomz );

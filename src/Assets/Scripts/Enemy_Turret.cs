@@ -117,8 +117,8 @@ public class Enemy_Turret : MonoBehaviour
 	{
 		if (isFiresStraightAhead)
 		{
-			Ray ryFiresStraightAhead = WillUtils.DrawRayFromTransform(turretTransform, Vector3.back);
-			return ryFiresStraightAhead.GetPoint(1);
+			Ray straightAheadRay = WillUtils.DrawRayFromTransform(turretTransform, Vector3.back);
+			return straightAheadRay.GetPoint(1);
 		}
 	
 		if (!isLeadTargeting)
@@ -126,8 +126,8 @@ public class Enemy_Turret : MonoBehaviour
 	
 		float playerVelocity = Vector3.Distance(previousPlayerPosition, playerTransform.position);
 		
-		Ray ryDownVector = WillUtils.DrawRayFromTransform(playerTransform, Vector3.down);
-		Vector3 endVector = ryDownVector.GetPoint(playerVelocity/randomLeadDivisor);
+		Ray downRay = WillUtils.DrawRayFromTransform(playerTransform, Vector3.down);
+		Vector3 endVector = downRay.GetPoint(playerVelocity/randomLeadDivisor);
 		endVector = new Vector3(endVector.x, turretTransform.position.y, endVector.z);
 		
 		return endVector;
@@ -192,21 +192,21 @@ public class Enemy_Turret : MonoBehaviour
 		// Limit targetVector to the mesh
 		Vector3 limitedTargetVector = new Vector3(targetVector.x, playerTransform.position.y, targetVector.z);
 		
-		Ray ryTarget;
+		Ray targetRay;
 		
 		if (isFireFromTurretPosition)
-		ryTarget = WillUtils.DrawNormalizedRay(turretTransform.position, limitedTargetVector);
+		targetRay = WillUtils.DrawNormalizedRay(turretTransform.position, limitedTargetVector);
 		
 		else
-		ryTarget = WillUtils.DrawNormalizedRay(enemyTransform.position, limitedTargetVector);
+		targetRay = WillUtils.DrawNormalizedRay(enemyTransform.position, limitedTargetVector);
 		
 		Vector3 firePosition;
 		
 		if (isFireFromTurretPosition)
-		firePosition = ryTarget.GetPoint(spawnDistance);
+		firePosition = targetRay.GetPoint(spawnDistance);
 		
 		else
-		firePosition = ryTarget.GetPoint(spawnDistance);
+		firePosition = targetRay.GetPoint(spawnDistance);
 		
 		return firePosition;
 	}
@@ -322,8 +322,8 @@ public class Enemy_Turret : MonoBehaviour
 		projectileC.transform.rotation = thisQuaternion;
 		projectileC.transform.Rotate(Vector3.down * 10, Space.Self);
 		
-		Vector3 frontRightProjectionPosition = projectileB.transform.TransformPoint(2, 0, -2);
-		projectileD.transform.position = frontRightProjectionPosition;
+		Vector3 frontRightProjectilePosition = projectileB.transform.TransformPoint(2, 0, -2);
+		projectileD.transform.position = frontRightProjectilePosition;
 		projectileD.transform.rotation = thisQuaternion;
 		projectileD.transform.Rotate(Vector3.up * 10, Space.Self);
 		

@@ -69,8 +69,8 @@ public class ContinuityManager : MonoBehaviour {
 	private bool IsEnemyTypeEngaged(Enemy_Spawner thisSpawner){
 		if(playerTransform == null){return true;}
 		GameObject[] activeEnemies = thisSpawner.GetAciveEnemies();
-		foreach(GameObject i in activeEnemies){
-			Transform thisTransform = i.transform;
+		foreach(GameObject enemy in activeEnemies){
+			Transform thisTransform = enemy.transform;
 			float distance = Vector3.Distance (playerTransform.position, thisTransform.position);
 			if (distance < engagementDistance) {
 				return true;

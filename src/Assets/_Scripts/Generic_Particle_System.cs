@@ -80,7 +80,7 @@ public class Generic_Particle_System : MonoBehaviour {
 		yield return new WaitForSeconds(secondsToWait);
 		thisParticleSystem.Stop();
 		if(destroyAfterEmission){Destroy(this);}
-		MoveOffsite();
+		ClearAllParticles();
 		gameObject.SetActive(false);
 	}
 	
@@ -118,7 +118,7 @@ public class Generic_Particle_System : MonoBehaviour {
 		thisParticleSystem.Stop();
 	}
 	
-	private void MoveOffsite(){
+	private void ClearAllParticles(){
 		thisParticleSystem.Clear(true);
 	}
 	

@@ -170,8 +170,8 @@ public class Generic_Pool : MonoBehaviour {
 	}
 	
 	public void DisableAllObjects(){
-		foreach(GameObject i in objectArray){
-			i.SetActive(false);
+		foreach(GameObject clone in objectArray){
+			clone.SetActive(false);
 		}
 	}
 	

@@ -11,7 +11,7 @@ public class LevelOver_Behavior : MonoBehaviour {
 	private bool isRotating;
 	private bool isRotationUp;
 	
-	private float moveInSpeed = .3f;
+	private float moveInTime = .3f;
 	
 	
 	void Start () {
@@ -46,7 +46,7 @@ public class LevelOver_Behavior : MonoBehaviour {
 		Hashtable lerpParameters = new Hashtable();
 		lerpParameters.Add("position", thisVector);
 		lerpParameters.Add("easetype", iTween.EaseType.easeInOutQuint);
-		lerpParameters.Add("time", moveInSpeed);
+		lerpParameters.Add("time", moveInTime);
 		lerpParameters.Add("oncomplete", "EnableTracking");
 		if(thisGameObject != null){
 			thisGameObject.renderer.enabled = true;

@@ -9,7 +9,7 @@ public class GameTime : MonoBehaviour {
 	
 	private bool isPaused = false;
 	
-	private float[] tempArray;
+	private float[] savedModifiers;
 
 	// Use this for initialization
 	void Start () {
@@ -64,20 +64,20 @@ public class GameTime : MonoBehaviour {
 		
 		if(thisBool) {
 			isPaused = true;
-			tempArray = new float[3];
-			tempArray[0] = enemyTimeModifier;
-			tempArray[1] = playerTimeModifier;
-			tempArray[2] = otherTimeModifier;
+			savedModifiers = new float[3];
+			savedModifiers[0] = enemyTimeModifier;
+			savedModifiers[1] = playerTimeModifier;
+			savedModifiers[2] = otherTimeModifier;
 			enemyTimeModifier = 0;
 			playerTimeModifier = 0;
 			otherTimeModifier = 0;
 		} else {
 			isPaused = false;
 			
-			if(tempArray != null) {
-				enemyTimeModifier = tempArray[0];
-				playerTimeModifier = tempArray[1];
-				otherTimeModifier = tempArray[2];
+			if(savedModifiers != null) {
+				enemyTimeModifier = savedModifiers[0];
+				playerTimeModifier = savedModifiers[1];
+				otherTimeModifier = savedModifiers[2];
 			} else {
 				enemyTimeModifier = 1f;
 				playerTimeModifier = 1f;

@@ -87,10 +87,10 @@ public class Chaser_Behavior : Enemy_Behavior {
 		Quaternion targetRotation =  
 			Quaternion.LookRotation(thisTransform.position - playerShip.transform.position);
 
-		Quaternion diff = Quaternion.Slerp(thisTransform.rotation, targetRotation, 
+		Quaternion turnRotation = Quaternion.Slerp(thisTransform.rotation, targetRotation, 
 		                                       gameTime.GetEnemyDeltaTime() * turnSpeed);
 		
-		thisTransform.rotation = diff;
+		thisTransform.rotation = turnRotation;
 	}
 	
 	public void SetChasing(bool thisBool){

@@ -12,7 +12,7 @@ public class ControlsFxSlider : MonoBehaviour {
 	}
 	
 	void Start () {
-		InitializeMusicSlider();
+		InitializeFxSlider();
 	}
 	
 	void Update () {
@@ -24,7 +24,7 @@ public class ControlsFxSlider : MonoBehaviour {
 		}
 	}
 	
-	private void InitializeMusicSlider(){
+	private void InitializeFxSlider(){
 		float fxVolume;
 		
 		if(!PlayerPrefs.HasKey("FxVolume")){

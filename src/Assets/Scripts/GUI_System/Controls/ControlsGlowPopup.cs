@@ -25,15 +25,15 @@ public class ControlsGlowPopup : MonoBehaviour {
 	
 	private void SetInitialSelection(){
 		
-		float strengthIndex = PlayerPrefs.GetFloat("GlowStrength");
+		float glowStrength = PlayerPrefs.GetFloat("GlowStrength");
 		
-		if(strengthIndex == floatLevels[0]){
+		if(glowStrength == floatLevels[0]){
 			popupList.selection = glowLevels[0];
 		}
-		if(strengthIndex == floatLevels[1]){
+		if(glowStrength == floatLevels[1]){
 			popupList.selection = glowLevels[1];
 		}
-		if(strengthIndex == floatLevels[2]){
+		if(glowStrength == floatLevels[2]){
 			popupList.selection = glowLevels[2];
 		}
 	}

@@ -124,10 +124,10 @@ public class Mine_Behavior : Enemy_Behavior
 		if (thisAnimation == null)
 			return;
 		
-		float speed = Random.Range(1.0f, 2.0f);
-		speed *= WillUtils.GetRandomPositiveNegative();
+		float spinSpeed = Random.Range(1.0f, 2.0f);
+		spinSpeed *= WillUtils.GetRandomPositiveNegative();
 		
-		animationSpeed = speed;
+		animationSpeed = spinSpeed;
 		thisAnimation["MineSpin"].speed = animationSpeed;
 	}
 	
