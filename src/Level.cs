@@ -125,7 +125,7 @@ public abstract class Level : MonoBehaviour {
 	protected float GetPercentageOfEnemiesAlive() {
 		
 		float numAlive = 0f; 
-		float total = (float)trackedEnemyList.Count;
+		float total = trackedEnemyList.Count;
 		
 		foreach(GameObject go in trackedEnemyList) {
 			if(go != null && go.activeSelf) 

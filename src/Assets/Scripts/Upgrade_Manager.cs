@@ -431,7 +431,7 @@ public class Upgrade_Manager : MonoBehaviour
 				int distance2 = levelArray[index + 1];
 				
 				float totalDistance = distance2 - distance1;
-				float scoreDistance = (float)(score - distance1);
+				float scoreDistance = score - distance1;
 				
 				return scoreDistance/totalDistance;
 			}

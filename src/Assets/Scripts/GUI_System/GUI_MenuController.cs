@@ -33,11 +33,11 @@ public class GUI_MenuController : MonoBehaviour {
 		
 		// Process new button input
 		if(IsPressedDown()){
-			audio.PlayOneShot(moveSound, 1.0f);
+			audio.PlayOneShot(moveSound, moveVolume);
 			selectedIndex = MenuSelection(DIRECTION_DOWN);
 		}
 		if(IsPressedUp()){
-			audio.PlayOneShot(moveSound, 1.0f);
+			audio.PlayOneShot(moveSound, moveVolume);
 			selectedIndex = MenuSelection(DIRECTION_UP);
 		}
 		if(cInput.GetButtonDown("OK") || cInput.GetButtonDown("Pause")){

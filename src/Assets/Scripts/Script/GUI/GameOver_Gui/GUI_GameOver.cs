@@ -73,8 +73,8 @@ public class GUI_GameOver : MonoBehaviour {
 			long longRanking = long.Parse(rankingString);
 			long longScores = long.Parse(totalScoresString);
 			
-			float ranking = (float) longRanking;
-			float totalScores = (float) longScores;
+			float ranking = longRanking;
+			float totalScores = longScores;
 			float floatRanking = ranking/totalScores;
 			
 			float percentileRanking = Mathf.Round(floatRanking*100f);
