@@ -167,6 +167,9 @@ public abstract class Level : MonoBehaviour {
 		if(shooterSpawner.IsEnemyVisible()) 
 			return true;
 		
+		if(bigShooterSpawner.IsEnemyVisible()) 
+			return true;
+		
 		if(gunshipSpawner.IsEnemyVisible()) 
 			return true;
 		

@@ -61,6 +61,42 @@ public class EnemyTests : LevelTest {
 		Assert.True(fired);
 	}
 
+	[Theory]
+	[InlineData("mineSpawner")]
+	[InlineData("bigMineSpawner")]
+	public void AMineNearThePlayerKeepsItsSpeedAsItAimsAhead(string spawner) {
+		Load("City");
+		Attributes.SetInvincible(true);
+		Run(0.1f);
+		GameObject mine = Spawn(spawner, 0f, 8f);
+		float[] steps = new float[2]; // the first step sets its point ahead of the player
+		for (int i = 0; i < 2; i++) {
+			Vector3 before = mine.transform.position;
+			Engine.Step(Frame);
+			steps[i] = Vector3.Distance(before, mine.transform.position);
+		}
+		Assert.Equal(steps[1], steps[0], 3);
+	}
+
+	[Fact]
+	public void AWarshipZoomsTheCameraOutEachTimeItComes() {
+		Load("City");
+		Attributes.SetInvincible(true);
+		Run(0.1f);
+		Camera_Behavior camera = GameObject.FindWithTag("MainCamera").GetComponent<Camera_Behavior>();
+		GameObject warship = Spawn("warshipSpawner", 0f, 60f);
+		Run(6.5f);
+		Assert.Equal(40f, camera.GetHeight());
+		Spawner("warshipSpawner").DestroyAllEnemies();
+		Run(1.5f);
+		Assert.Equal(camera.defaultCameraHeight, camera.GetHeight());
+		warship.transform.position = Ship.transform.position + new Vector3(0f, 0f, 60f); // back from the pool, as its spawner brings it
+		warship.GetComponent<Enemy_Behavior>().SpawnProcess();
+		warship.SetActive(true);
+		Run(6.5f);
+		Assert.Equal(40f, camera.GetHeight());
+	}
+
 	[Fact]
 	public void TurretsHoldTheirFireWhileTheirProjectilePoolIsSpent() {
 		Load("City");

@@ -20,26 +20,33 @@ public class LevelFlowTests : LevelTest {
 	}
 
 	[Theory]
-	[InlineData("City", "Scene3")]
-	[InlineData("Mountains", "Scene5")]
-	[InlineData("Ocean", "Scene7")]
-	public void FinalWaveClearedFinishesTheLevelAndContinueLoadsTheNextCutscene(string level, string next) {
+	[InlineData("City", "Scene3", 0)]
+	[InlineData("Mountains", "Scene5", 3)]
+	[InlineData("Ocean", "Scene7", 3)]
+	public void FinalWaveClearedFinishesTheLevelAndContinueLoadsTheNextCutscene(string level, string next, int shots) {
 		Load(level);
 		Level.currentWave = 9;
 		Attributes.SetInvincible(true);
-		Hold("RightArrow", 1f);
+		if (shots > 0) Hold("RightArrow", 1f);
+		else Run(1f);
 		Run(4f);
 		Assert.True(Level.currentWave >= 10);
 		Assert.False(Manager.IsLevelFinished());
 		foreach (Enemy_Spawner spawner in Spawners()) spawner.DestroyAllEnemies();
+		if (level == "City") { // City waits while an enemy is in view
+			Spawn("bigShooterSpawner", 0f, 10f);
+			Run(0.5f);
+			Assert.False(Manager.IsLevelFinished());
+			Level.bigShooterSpawner.DestroyAllEnemies();
+		}
 		Run(0.5f);
 		Assert.True(Manager.IsLevelFinished());
 		Assert.True(Find("LevelFinishedPanel").activeSelf);
-		Assert.Equal(3, Manager.GetShotsFired());
-		Assert.Equal("3", Text("LevelShotsFiredLabel"));
+		Assert.Equal(shots, Manager.GetShotsFired());
+		Assert.Equal(shots.ToString(), Text("LevelShotsFiredLabel"));
 		Assert.Equal(Manager.getScore().ToString("n0"), Text("LevelScoreLabel"));
 		Assert.Equal(Manager.GetTotalKills().ToString(), Text("LevelShipsDestroyedLabel"));
-		Assert.EndsWith("%", Text("LevelHitPercentageLabel"));
+		Assert.Matches("^[0-9]+%$", Text("LevelHitPercentageLabel"));
 		Assert.Contains(Text("LevelRatingLabel"), new[] { "A", "B", "C", "D", "E" });
 		Find("ContinueButton").SendMessage("OnClick");
 		Assert.Equal(new[] { next }, loads);
@@ -82,6 +89,12 @@ public class LevelFlowTests : LevelTest {
 			Assert.Null(Ship);
 			Assert.True(Manager.IsGameOver());
 			Assert.True(Find("GameOverPanel").activeSelf);
+			// a batch still spawning spawns no more, and the ship's explosion goes once it is over
+			int mines = Spawner("mineSpawner").GetAciveEnemies().Length;
+			Spawner("mineSpawner").SpawnEnemies(3);
+			Run(5f);
+			Assert.Equal(mines, Spawner("mineSpawner").GetAciveEnemies().Length);
+			Assert.DoesNotContain(Engine.SceneObjects, o => o.name == "ShipFinalExplosion(Clone)");
 		}
 	}
 
@@ -90,6 +103,7 @@ public class LevelFlowTests : LevelTest {
 		string[] lines = Play.Run("City", "--seconds", "11", "click:RetryButton@10", "click:GameOverMainMenuButton@10", "click:GameOverExitButton@10");
 		Assert.True(Play.Has(lines, "panel GameOverPanel shown"));
 		Assert.True(Play.Has(lines, "text GameOverShotsFiredLabel: 0"));
+		Assert.True(Play.Has(lines, "text GameOverHitPercentageLabel: 0%"));
 		Assert.Equal(new[] { "10.00 LoadLevel City", "10.00 LoadLevel TitleScreen", "10.00 Quit" }, lines.Skip(lines.Length - 3));
 	}
 
@@ -106,6 +120,9 @@ public class LevelFlowTests : LevelTest {
 		foreach (char c in "ab\b c\nde") { Engine.Type(c); Engine.Step(Frame); }
 		Assert.Equal("ACD", Text("InitialsLabel"));
 		Assert.Equal("5,000", Text("InitialsScoreLabel"));
+		Color[] colors = new Color[6]; // the initials change colour every 0.03 s
+		for (int i = 0; i < colors.Length; i++) { Engine.Step(0.01f); colors[i] = Find("InitialsLabel").GetComponent<UILabel>().color; }
+		Assert.InRange(Enumerable.Range(1, 5).Count(i => !colors[i].Equals(colors[i - 1])), 1, 2);
 		Find("SubmitInitialsButton").SendMessage("OnClick");
 		Run(0.1f);
 		Assert.False(Find("InitialsEntryPanel").activeSelf);
@@ -123,10 +140,12 @@ public class LevelFlowTests : LevelTest {
 				mine.GetComponent<Mine_Behavior>().ResetSpeed();
 				mine.transform.position = Ship.transform.position + (mine.transform.position - Ship.transform.position).normalized * 80f;
 			}
+			// one mine out of view but too near to rush
+			Spawner("mineSpawner").GetAciveEnemies()[0].transform.position = Ship.transform.position + new Vector3(0f, 0f, 35f);
 		}
 		Assert.False(Level.IsRush());
 		Run(1f);
 		Assert.True(Level.IsRush());
-		Assert.Equal(15, Spawner("mineSpawner").GetAciveEnemies().Count(mine => Distance(mine) <= 50f));
+		Assert.Equal(16, Spawner("mineSpawner").GetAciveEnemies().Count(mine => Distance(mine) <= 50f));
 	}
 }

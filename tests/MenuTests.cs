@@ -1,4 +1,6 @@
+using System;
 using System.Linq;
+using UnityEngine;
 using Xunit;
 
 // The logo, the controls screen and the title menu, played through the host.
@@ -12,6 +14,15 @@ public class MenuTests {
 		Assert.True(Play.Has(lines, "scene TitleScreen loaded"));
 		lines = Play.Run("Logo", "--seconds", "2", "press:Space@1");
 		Assert.Contains("1.03 LoadLevel TitleScreen", lines);
+
+		// after its bounce the logo is dragged away, its rotation jittering a little each frame
+		Play.Run("Logo", "--seconds", "5");
+		Transform logo = Engine.SceneObjects.First(o => o.name == "Logo").transform;
+		for (int i = 0; i < 45; i++) {
+			Quaternion before = logo.rotation;
+			Engine.Step(1f / 30);
+			Assert.InRange(Math.Abs(Quaternion.Dot(before, logo.rotation)), 0.85f, 0.99999f);
+		}
 	}
 
 	[Fact]
@@ -49,6 +60,8 @@ public class MenuTests {
 		Assert.Contains("1.50 LoadLevel Survival", Play.Run("TitleScreen", "--seconds", "2", "click:SurvivalButton@0.5"));
 		Play.Run("TitleScreen", "--seconds", "3", "click:ScoresButton@0.5", "click:ScoresBackButton@1.5");
 		Assert.Equal("StartButton", UICamera.selectedObject.name);
+		Play.Run("TitleScreen", "--seconds", "3", "click:SettingsButton@0.5", "click:ControlsMenuButton@1.5");
+		Assert.Equal("MoveLeft1", UICamera.selectedObject.name);
 	}
 
 	[Fact]

@@ -37,6 +37,18 @@ public class PlayerTests : LevelTest {
 		GameObject[] shots = Pools.GetProjectilePool().GetAllActiveObjects();
 		Assert.Equal(2, shots.Length);
 		Assert.All(shots, shot => Assert.True(shot.transform.position.x > 2f && Mathf.Abs(shot.transform.position.z) < 1f));
+
+		// the mouse honours the firing effect setting and keeps the shots' narrow pitch
+		Load("City");
+		Ship.GetComponent<Player_Firing>().isFiringEffect = false;
+		Engine.SetMouse(1200f, 360f);
+		Engine.Press("Mouse0");
+		for (int i = 0; i < 30; i++) {
+			Engine.Step(Frame);
+			Assert.False(Find("MuzzleFlash").activeSelf);
+			Assert.InRange(Ship.audio.pitch, 0.95f, 1.05f);
+		}
+		Assert.Equal(3, Manager.GetShotsFired());
 	}
 
 	[Fact]
@@ -77,6 +89,13 @@ public class PlayerTests : LevelTest {
 		GameObject powerUp = Pools.GetPowerUpPool().requestObject(type);
 		powerUp.SetActive(true);
 		powerUp.GetComponent<PowerupBehavior>().PlacePowerUp(Ship.transform.position + new Vector3(5f, 0f, 0f));
+		float[] steps = new float[2]; // it closes on the ship at one speed
+		for (int i = 0; i < 2; i++) {
+			Vector3 before = powerUp.transform.position;
+			Engine.Step(Frame);
+			steps[i] = Vector3.Distance(before, powerUp.transform.position);
+		}
+		Assert.Equal(steps[1], steps[0], 3);
 		Run(0.5f);
 		Assert.Equal(label, Text("PowerUpLabel"));
 		Assert.Equal(type != 4, Find("PowerUpNotification").activeSelf);

@@ -13,6 +13,7 @@ public static class Mathf {
 	public static float Abs(float f) { return Math.Abs(f); }
 	public static float Min(float a, float b) { return a < b ? a : b; }
 	public static int Min(int a, int b) { return a < b ? a : b; }
+	public static int Max(int a, int b) { return a > b ? a : b; }
 	public static float Round(float f) { return (float)Math.Round(f); }
 	public static int RoundToInt(float f) { return (int)Math.Round(f); }
 	public static float Clamp01(float v) { return v < 0f ? 0f : v > 1f ? 1f : v; }

@@ -60,6 +60,7 @@ public struct Quaternion {
 			}
 			return new Vector3(Wrap(ex), Wrap(ey), Wrap(ez));
 		}
+		set { this = Euler(value); }
 	}
 
 	static float Wrap(double radians) {

@@ -20,6 +20,7 @@ public class Crawler_Behavior : MonoBehaviour {
 
     bool isFadedIn;
     public FadePlaneBehavior fadePlane;
+    bool isLoadingLevel;
 
     void Start () {
         startPosition = transform.position;
@@ -41,7 +42,7 @@ public class Crawler_Behavior : MonoBehaviour {
             transform.position = transform.position + Vector3.forward * crawlSpeed * Time.deltaTime;
         }
         
-        if ( cInput.GetButton("Pause")) {
+        if ( cInput.GetButton("Pause") && !isLoadingLevel ) {
             StartCoroutine( LoadNextLevel() );
         }
 
@@ -50,13 +51,14 @@ public class Crawler_Behavior : MonoBehaviour {
     }
 
     void CheckDistance () {
-        if ( Vector3.Distance (transform.position, startPosition ) > 45f ) {
+        if ( Vector3.Distance (transform.position, startPosition ) > 45f && !isLoadingLevel ) {
             StartCoroutine ( LoadNextLevel() );
         }
     }
 
     IEnumerator LoadNextLevel () {
 
+        isLoadingLevel = true;
         float fadetime = 2f;
         fadePlane.FadeOut(fadetime);
 

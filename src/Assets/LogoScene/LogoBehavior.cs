@@ -76,6 +76,7 @@ public class LogoBehavior : MonoBehaviour {
         }
 
         else {
+            isMoving = false;
             StartCoroutine ( EnableBounce( 1.5f ) );
         }
 
@@ -119,7 +120,8 @@ public class LogoBehavior : MonoBehaviour {
         float randomz = transform.rotation.eulerAngles.z * Random.Range (minRotationFactor,maxRotationFactor);
 
         Quaternion newQuaternion = new Quaternion();
-        newQuaternion.eulerAngles.Set ( randomx, randomy, randomz );
+        newQuaternion.eulerAngles = new Vector3 ( randomx, randomy, randomz );
+        transform.rotation = newQuaternion;
 
         if ( dragPercentage >= 1f ) {
             isDragging = false;

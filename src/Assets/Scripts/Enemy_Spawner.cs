@@ -143,6 +143,8 @@ public class Enemy_Spawner : MonoBehaviour
 	
 	private GameObject SpawnEnemy(Vector3 spawnVector)
 	{			
+		if (spawnVector == Vector3.zero) return null; // no position: the player is dead
+		
 		GameObject newEnemy = enemyPool.requestObject();
 		
 		if (newEnemy == null) return null;
@@ -286,12 +288,15 @@ public class Enemy_Spawner : MonoBehaviour
 		if (activeEnemies.Length == 0)
 			return enemiesRushed;
 		
-		for (enemiesRushed = 0; enemiesRushed < maxEnemiesToRush && enemiesRushed < activeEnemies.Length; enemiesRushed++)
+		for (int i = 0; enemiesRushed < maxEnemiesToRush && i < activeEnemies.Length; i++)
 		{
-			float distance = Vector3.Distance(activeEnemies[enemiesRushed].transform.position, playerTransform.position);
+			float distance = Vector3.Distance(activeEnemies[i].transform.position, playerTransform.position);
 			
 			if (distance > 40)
-				activeEnemies[enemiesRushed].GetComponent<Enemy_Behavior>().RushPlayer();
+			{
+				activeEnemies[i].GetComponent<Enemy_Behavior>().RushPlayer();
+				enemiesRushed++;
+			}
 		}
 		
 		return enemiesRushed;

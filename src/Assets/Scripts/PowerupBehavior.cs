@@ -89,8 +89,6 @@ public class PowerupBehavior : MonoBehaviour
 		{
 			Ray playerRay = WillUtils.DrawNormalizedRay(thisTransform, playerTransform);		
 			moveVector = playerRay.GetPoint(distanceFromPlayer);
-			
-			thisTransform.position = Vector3.MoveTowards(thisTransform.position, moveVector, speed * gameTime.GetEnemyDeltaTime());
 		}
 			
 		thisTransform.position = Vector3.MoveTowards(thisTransform.position, moveVector, speed * gameTime.GetEnemyDeltaTime());

@@ -79,7 +79,7 @@ public class Generic_Particle_System : MonoBehaviour {
 	private IEnumerator WaitAndDisable(float secondsToWait, bool destroyAfterEmission){
 		yield return new WaitForSeconds(secondsToWait);
 		thisParticleSystem.Stop();
-		if(destroyAfterEmission){Destroy(this);}
+		if(destroyAfterEmission){Destroy(gameObject);}
 		ClearAllParticles();
 		gameObject.SetActive(false);
 	}

@@ -135,7 +135,7 @@ public class Player_Firing : MonoBehaviour {
 
             Vector3 tempVector = ScreenPointToPlayerPlane( Input.mousePosition );
 
-            audio.pitch = Random.Range ( 0.25f, 1.05f );
+            audio.pitch = Random.Range ( 0.95f, 1.05f );
             audio.PlayOneShot(firingSound, fireVolume );
 
             Vector3 newFireVector = GetProjectileOrigin( tempVector );
@@ -144,7 +144,9 @@ public class Player_Firing : MonoBehaviour {
 
             FireProjectile ( newFireVector, newQuat );
 
+            if ( isFiringEffect ) {
             StartCoroutine( ShowProjectileFlash ( newFireVector, newQuat ) );
+            }
 
             return true;
         }

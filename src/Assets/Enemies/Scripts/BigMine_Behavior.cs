@@ -65,7 +65,6 @@ public class BigMine_Behavior : Enemy_Behavior {
     if (pursuitVector == Vector3.zero || Vector3.Distance(thisTransform.position, pursuitVector) < 1f) {
       Ray leadRay = WillUtils.DrawNormalizedRay(thisTransform, playerShip.transform);
       pursuitVector = leadRay.GetPoint(targetingLeadDistance);    
-      thisTransform.position = Vector3.MoveTowards(thisTransform.position, pursuitVector, speed * gameTime.GetEnemyDeltaTime());  
     }
     thisTransform.position = Vector3.MoveTowards(thisTransform.position, pursuitVector, speed * gameTime.GetEnemyDeltaTime());
   }

@@ -108,6 +108,7 @@ public class Warship_Behavior : Enemy_Behavior {
 	
 	public override void SpawnProcess(){
 		ResetTurrets();
+		isCameraZoomedOut = false;
 	}
 	
 	public override void RushPlayer(){

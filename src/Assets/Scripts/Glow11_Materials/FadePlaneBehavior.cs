@@ -28,7 +28,6 @@ public class FadePlaneBehavior : MonoBehaviour {
 		Hashtable hash = new Hashtable();
 		hash.Add("time", fadeTime);
 		hash.Add("alpha", 1.0f);
-		hash.Add("oncomplete", "DisableRenderer");
 		iTween.FadeTo(gameObject, hash);
 	}
 	

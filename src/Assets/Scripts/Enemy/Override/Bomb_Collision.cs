@@ -63,6 +63,7 @@ public class Bomb_Collision : Enemy_Collision {
 
 	private void ExitProcess(){
 		ResetVariables();
+		explosionRadius.SetActive(false);
 		skipDestroyProcess = false;
 		Explosion_Behavior explosionBehavior = explosionRadius.GetComponent<Explosion_Behavior>();
 		explosionBehavior.ResetExplosionStatus();

@@ -132,7 +132,7 @@ public class GUI_InitialsEntry : MonoBehaviour {
 	private void RotateInitialsColors() {
 		if(rotationTime < Time.time) {
 			++colorIndex;
-			rotationTime += .03f;
+			rotationTime = Time.time + .03f;
 		}
 		if(colorIndex >= colorArray.Length) {
 			colorIndex = 0;

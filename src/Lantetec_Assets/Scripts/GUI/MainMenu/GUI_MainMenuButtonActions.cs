@@ -139,7 +139,7 @@ public class GUI_MainMenuButtonActions : MonoBehaviour {
 		args.Add("position",controlsMenuPosition);
 		args.Add("time",1f);
 		iTween.MoveTo(nGuiCamera.gameObject,args);
-		UICamera.selectedObject = scoreMenuDefaultButton.gameObject;
+		UICamera.selectedObject = controllerMenuPanel.GetComponent<GUI_MenuController>().buttonArray[0];
 		controllerMenuPanel.GetComponent<GUI_MenuController>().enabled = true;
 	}
 	

@@ -83,8 +83,6 @@ public class Mine_Behavior : Enemy_Behavior
 		{
 			Ray ray = WillUtils.DrawNormalizedRay (thisTransform, playerShip.transform); //create a ray at the thisTransform and point at the player
 			pursuitVector = ray.GetPoint(targetingLeadDistance);
-			thisTransform.position = Vector3.MoveTowards (thisTransform.position, pursuitVector, 
-				speed * gameTime.GetEnemyDeltaTime());
 		}
 		
 		//move to target

@@ -31,7 +31,7 @@ public class GUI_LevelFinished : MonoBehaviour {
 		closeRangeLabel.text = string.Format("{0:n0}",gameManager.GetCloseRangeKills());
 		
 		float shotsMissed = gameManager.GetShotsMissed();
-		float hitPercentage = (gameManager.GetShotsFired() - shotsMissed)/gameManager.GetShotsFired();
+		float hitPercentage = (gameManager.GetShotsFired() - shotsMissed)/Mathf.Max(gameManager.GetShotsFired(), 1);
 		float percentageCalc = Mathf.Round(hitPercentage*100f);
 		hitPercentageLabel.text = percentageCalc.ToString() + "%";
 		

@@ -119,7 +119,7 @@ public abstract class Cutscene : MonoBehaviour {
 		
 		if(cInput.GetKeyDown("Mouse Fire") || cInput.GetKeyDown("OK") || cInput.GetKeyDown("Pause") || 
 			Input.GetKeyDown(KeyCode.Escape) || Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.Space) ||
-			Input.GetKey(KeyCode.Mouse0) || Input.GetKeyDown(KeyCode.Mouse1))
+			Input.GetKeyDown(KeyCode.Mouse0) || Input.GetKeyDown(KeyCode.Mouse1))
 			return true;
 		
 		return false;
