@@ -69,12 +69,7 @@ public class EnemyTests : LevelTest {
 		Attributes.SetInvincible(true);
 		Run(0.1f);
 		GameObject mine = Spawn(spawner, 0f, 8f);
-		float[] steps = new float[2]; // the first step sets its point ahead of the player
-		for (int i = 0; i < 2; i++) {
-			Vector3 before = mine.transform.position;
-			Engine.Step(Frame);
-			steps[i] = Vector3.Distance(before, mine.transform.position);
-		}
+		float[] steps = Steps(mine, 2); // the first step sets its point ahead of the player
 		Assert.Equal(steps[1], steps[0], 3);
 	}
 

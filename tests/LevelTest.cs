@@ -62,6 +62,17 @@ public abstract class LevelTest {
 		return enemy;
 	}
 
+	// How far the object moves in each of the next frames.
+	protected float[] Steps(GameObject moving, int frames) {
+		float[] steps = new float[frames];
+		for (int i = 0; i < frames; i++) {
+			Vector3 before = moving.transform.position;
+			Engine.Step(Frame);
+			steps[i] = Vector3.Distance(before, moving.transform.position);
+		}
+		return steps;
+	}
+
 	protected float Distance(GameObject enemy) {
 		return Vector3.Distance(enemy.transform.position, Ship.transform.position);
 	}

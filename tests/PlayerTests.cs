@@ -89,12 +89,7 @@ public class PlayerTests : LevelTest {
 		GameObject powerUp = Pools.GetPowerUpPool().requestObject(type);
 		powerUp.SetActive(true);
 		powerUp.GetComponent<PowerupBehavior>().PlacePowerUp(Ship.transform.position + new Vector3(5f, 0f, 0f));
-		float[] steps = new float[2]; // it closes on the ship at one speed
-		for (int i = 0; i < 2; i++) {
-			Vector3 before = powerUp.transform.position;
-			Engine.Step(Frame);
-			steps[i] = Vector3.Distance(before, powerUp.transform.position);
-		}
+		float[] steps = Steps(powerUp, 2); // it closes on the ship at one speed
 		Assert.Equal(steps[1], steps[0], 3);
 		Run(0.5f);
 		Assert.Equal(label, Text("PowerUpLabel"));
